@@ -1,0 +1,158 @@
+using System;
+using System.Collections;
+
+namespace DalmeVik.Config.Text
+{
+	/// <summary>
+	/// 문자열 패턴을 매칭 시키는 클래스<br/>
+	/// 사용자가 구현한 클래스이다.<br/>
+	/// 최초 형식은 C++버젼으로부터 제공되었고, 이후에 C#으로 코드를 변경했다.
+	/// </summary>
+	public class PatternMatch
+	{
+		private static readonly char CHAR_QUESTION = '?';
+		private static readonly char CHAR_ASTERISK = '*';
+		private static readonly char[] DivisionChars = new char[] { CHAR_QUESTION, CHAR_ASTERISK };
+		private string[] _Elements;
+		private StringComparison _ComparisonType;
+
+		/// <summary>
+		/// PatternMatch 클래스의 생성자
+		/// </summary>
+		/// <param name="pattern">패턴</param>
+		/// <param name="comparisonType">대소문자 구분 옵션</param>
+		public PatternMatch(string pattern, StringComparison comparisonType)
+		{
+			Elements = DivideElements(pattern);
+			ComparisonType = comparisonType;
+		}
+
+		private string[] Elements
+		{
+			get
+			{
+				if (_Elements == null)
+				{
+					_Elements = new string[] { };
+				}
+
+				return _Elements;
+			}
+			set { _Elements = value; }
+		}
+
+		private StringComparison ComparisonType
+		{
+			get { return _ComparisonType; }
+			set { _ComparisonType = value; }
+		}
+
+		/// <summary>
+		/// 입력된 문자열이 패턴과 일치하는지 확인함.
+		/// </summary>
+		/// <returns>매치된 경우에는 <b>true</b></returns>
+		public bool Match(string input)
+		{
+			int start = 0;
+			bool forward = false;
+
+			if (string.IsNullOrEmpty(input))
+			{
+				return false;
+			}
+
+			StringComparison method = ComparisonType;
+
+			foreach (string element in Elements)
+			{
+				// A '?' skips exactly one character without checking it, so the next literal must
+				// begin right after it.
+				if (element == CHAR_QUESTION.ToString())
+				{
+					start++;
+				}
+				else if (element == CHAR_ASTERISK.ToString())
+				{
+					// A '*' only marks that the next literal may appear anywhere from here on; it
+					// consumes nothing itself.
+					forward = true;
+				}
+				else
+				{
+					int index = -1;
+
+					if (forward)
+					{
+						forward = false;
+						index = input.IndexOf(element, start, method);
+					}
+					else
+					{
+						if (input.Length >= start + element.Length)
+						{
+							// Without a preceding '*', the literal must sit exactly at start; the
+							// count limits the search to that spot.
+							index = input.IndexOf(element, start, element.Length, method);
+						}
+						else
+						{
+							index = -1;
+						}
+					}
+
+					if (index == -1)
+					{
+						return false;
+					}
+
+					start = index + element.Length;
+				}
+			}
+
+			// A trailing '*' accepts any remaining text; otherwise the whole input must be
+			// consumed. Example: "a?c" matches "abc" but not "abcd".
+			if (!forward && start != input.Length)
+			{
+				return false;
+			}
+
+			return true;
+		}
+
+		private string[] DivideElements(string pattern)
+		{
+			ArrayList list = new ArrayList();
+
+			if (!string.IsNullOrEmpty(pattern))
+			{
+				int index, count;
+
+				// The loop moves past each wildcard found: index takes count, then advances by
+				// one.
+				for (index = 0; index < pattern.Length; index = count, index++)
+				{
+					// Example: "ab*c?" splits into "ab", "*", "c", "?".
+					count = pattern.IndexOfAny(DivisionChars, index);
+
+					if (count == -1)
+					{
+						list.Add(pattern.Substring(index));
+
+						break;
+					}
+					else
+					{
+						if (count > index)
+						{
+							list.Add(pattern.Substring(index, count - index));
+						}
+
+						list.Add(pattern.Substring(count, 1));
+					}
+				}
+			}
+
+			return (string[])list.ToArray(typeof(string));
+		}
+	}
+}
