@@ -259,4 +259,64 @@ namespace AxSymbolIconLib
             this.parent.RaiseOnOnDataTypeChanged(sender, e);
         }
     }
+    
+    /// <summary>
+    /// Ax wrapper class for the ActiveX control NumericUpDown
+    ///   from the SymbolIconLib type library.
+    ///</summary>
+    [System.ComponentModel.DesignTimeVisible(true)]
+    [System.Windows.Forms.AxHost.ClsidAttribute("{7c2c9d26-4f47-46b0-b161-1c76fd1b1f59}")]
+    public class AxNumericUpDown : System.Windows.Forms.AxHost
+    {
+        
+        public AxNumericUpDown() : 
+                base("7c2c9d26-4f47-46b0-b161-1c76fd1b1f59")
+        {
+        }
+    }
+    
+    /// <summary>
+    /// Ax wrapper class for the ActiveX control MachineListBox
+    ///   from the SymbolIconLib type library.
+    ///</summary>
+    [System.ComponentModel.DesignTimeVisible(true)]
+    [System.Windows.Forms.AxHost.ClsidAttribute("{766686fd-45cd-4278-bc1e-19a6b319ff1a}")]
+    public class AxMachineListBox : System.Windows.Forms.AxHost
+    {
+        
+        public AxMachineListBox() : 
+                base("766686fd-45cd-4278-bc1e-19a6b319ff1a")
+        {
+        }
+    }
+    
+    /// <summary>
+    /// Ax wrapper class for the ActiveX control NodeListBox
+    ///   from the SymbolIconLib type library.
+    ///</summary>
+    [System.ComponentModel.DesignTimeVisible(true)]
+    [System.Windows.Forms.AxHost.ClsidAttribute("{173f80fc-f993-4e08-95d7-e44be889b95c}")]
+    public class AxNodeListBox : System.Windows.Forms.AxHost
+    {
+        
+        public AxNodeListBox() : 
+                base("173f80fc-f993-4e08-95d7-e44be889b95c")
+        {
+        }
+    }
+    
+    /// <summary>
+    /// Ax wrapper class for the ActiveX control SymbolTreeBox
+    ///   from the SymbolIconLib type library.
+    ///</summary>
+    [System.ComponentModel.DesignTimeVisible(true)]
+    [System.Windows.Forms.AxHost.ClsidAttribute("{241be9cb-4225-49cc-9e1c-f5d16afd0562}")]
+    public class AxSymbolTreeBox : System.Windows.Forms.AxHost
+    {
+        
+        public AxSymbolTreeBox() : 
+                base("241be9cb-4225-49cc-9e1c-f5d16afd0562")
+        {
+        }
+    }
 }
