@@ -197,8 +197,8 @@ namespace DalmeVik.Config.ProEasy
 				{
 					nodeInfos[i] = (NPX_NodeInformation)Marshal.PtrToStructure(pt, typeof(NPX_NodeInformation));
 					// Steps by the marshalled record size, e.g. record i starts at base + i *
-					// SizeOf. The cast through int keeps the address in 32 bits.
-					pt = (IntPtr)((int)pt + Marshal.SizeOf(typeof(NPX_NodeInformation)));
+					// SizeOf.
+					pt = (IntPtr)((long)pt + Marshal.SizeOf(typeof(NPX_NodeInformation)));
 					
 					// Node types are normalised right after reading, so callers never see the LT
 					// type.
@@ -290,7 +290,7 @@ namespace DalmeVik.Config.ProEasy
 				for (int i = 0; i < getCount; i++)
 				{
 					machineInfos[i] = (NPX_MachineInformation)Marshal.PtrToStructure(pt, typeof(NPX_MachineInformation));
-					pt = (IntPtr)((int)pt + Marshal.SizeOf(typeof(NPX_MachineInformation)));
+					pt = (IntPtr)((long)pt + Marshal.SizeOf(typeof(NPX_MachineInformation)));
 				}
 			}
 			finally
@@ -389,7 +389,7 @@ namespace DalmeVik.Config.ProEasy
 				for (int i = 0; i < getCount; i++)
 				{
 					symbolSheetInfos[i] = (NPX_SymbolSheetInformation)Marshal.PtrToStructure(pt, typeof(NPX_SymbolSheetInformation));
-					pt = (IntPtr)((int)pt + Marshal.SizeOf(typeof(NPX_SymbolSheetInformation)));
+					pt = (IntPtr)((long)pt + Marshal.SizeOf(typeof(NPX_SymbolSheetInformation)));
 				}
 			}
 			finally
@@ -511,7 +511,7 @@ namespace DalmeVik.Config.ProEasy
 				for (int i = 0; i < getCount; i++)
 				{
 					symbolInformations[i] = (NPX_SymbolInformation)Marshal.PtrToStructure(pt, typeof(NPX_SymbolInformation));
-					pt = (IntPtr)((int)pt + Marshal.SizeOf(typeof(NPX_SymbolInformation)));					
+					pt = (IntPtr)((long)pt + Marshal.SizeOf(typeof(NPX_SymbolInformation)));					
 				}
 			}
 			finally
@@ -570,8 +570,8 @@ namespace DalmeVik.Config.ProEasy
 					// PtrToStringAnsi returns null for a null pointer, so a symbol without a
 					// comment gets a null comment.
 					symbolInformations[i] = new NPX_SymbolInformationEX((NPX_SymbolInformation)Marshal.PtrToStructure(pt, typeof(NPX_SymbolInformation)), Marshal.PtrToStringAnsi(comment));
-					pt = (IntPtr)((int)pt + Marshal.SizeOf(typeof(NPX_SymbolInformation)));
-					commentsPt = (IntPtr)((int)commentsPt + IntPtr.Size);
+					pt = (IntPtr)((long)pt + Marshal.SizeOf(typeof(NPX_SymbolInformation)));
+					commentsPt = (IntPtr)((long)commentsPt + IntPtr.Size);
 				}
 			}
 			finally
