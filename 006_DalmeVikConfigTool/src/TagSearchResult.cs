@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using DalmeVik.Config.Items;
-using ERR = DalmeVik.Config.Resource.Error;
 
 namespace DalmeVik.Config.Tool
 {
