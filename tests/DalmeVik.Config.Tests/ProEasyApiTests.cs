@@ -18,7 +18,7 @@ namespace DalmeVik.Config.Tests
 			Assert.Equal(1042u, npx.NPJBuildNumber);
 			NPX_NodeInformation[] nodes = ProEasyAPI.GetNodeInfosFromIndex(0, (int)npx.NodeCount);
 			Assert.Equal(new[] { "Station1", "Panel2", "Panel3" }, nodes.Select(n => n.NodeName));
-			Assert.Equal(new byte[] { 0, NodeTypeEX.NPX_NodeTypeEx_AGP, 33 }, nodes.Select(n => n.NodeType));
+			Assert.Equal(new byte[] { 49, NodeTypeEX.NPX_NodeTypeEx_AGP, 0 }, nodes.Select(n => n.NodeType));
 			Assert.Equal(new[] { "PLC1", "PLC2" }, ProEasyAPI.GetMachineInfosFromIndex("Station1", 0, nodes[0].MachineCount).Select(m => m.MachineName));
 			Assert.Equal(2, ProEasyAPI.GetCountOfSymbolSheet("Station1", "PLC1", NPX_SymbolSheetTypes.Local));
 			Assert.Equal(new[] { "Conveyor", "Alarms", "Common" }, ProEasyAPI.GetSymbolSheetInfos("Station1", "PLC1", NPX_SymbolSheetTypes.ALL, 0, 3).Select(s => s.SymbolSheetName));
