@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DalmeVik.Config.Items;
+using DalmeVik.Config.OpcConfiguration;
 
 namespace DalmeVik.Config.Tool
 {
@@ -10,7 +11,7 @@ namespace DalmeVik.Config.Tool
     /// Editable list of the details parameters of one TagParameter, in display order: the title
     /// (fixed column 0) and the value (column 1). Each row's UserData is the parameter name. An edit is
     /// written back through TagParameter.SetValue, which verifies it; a refused value is reported and
-    /// not kept. Enums and bools are chosen from their valid values.
+    /// not kept. Enums and bools are chosen from their valid values; an enum shows its valid name.
     /// </summary>
     public class DetailsParamGrid : FlexGridEX
     {
@@ -62,8 +63,18 @@ namespace DalmeVik.Config.Tool
             {
                 Rows[i].UserData = names[i];
                 Rows[i][0] = p.GetValidValue(names[i]).LocalName;
-                Rows[i][1] = p.GetValue(names[i]);
+                Rows[i][1] = GetDisplayValue(names[i]);
             }
+        }
+
+        /// <summary>
+        /// The value of a parameter, by its valid name when it is one of a list.
+        /// </summary>
+        object GetDisplayValue(string name)
+        {
+            object value = _TagParameter.GetValue(name);
+            ValidEnumValue validEnum = _TagParameter.GetValidValue(name) as ValidEnumValue;
+            return validEnum != null && validEnum.Contains(value) ? validEnum.ToName(value) : value;
         }
 
         /// <summary>
@@ -80,15 +91,18 @@ namespace DalmeVik.Config.Tool
             {
                 list = bool.TrueString + "|" + bool.FalseString;
             }
-            else if (value is Enum)
+            else if (valid is ValidEnumValue)
             {
-                ValidEnumValue validEnum = valid as ValidEnumValue;
+                // The candidates are the members of the enum, or the server's scan cycles for a
+                // scan cycle number.
+                ValidEnumValue validEnum = (ValidEnumValue)valid;
+                Array values = value is Enum ? Enum.GetValues(value.GetType()) : Array.ConvertAll(OpcConfig.CurrentConfig.ScanCycles, cycle => (object)cycle.Number);
                 List<string> names = new List<string>();
-                foreach (object member in Enum.GetValues(value.GetType()))
+                foreach (object member in values)
                 {
-                    if (validEnum == null || validEnum.Contains(member))
+                    if (validEnum.Contains(member))
                     {
-                        names.Add(member.ToString());
+                        names.Add(validEnum.ToName(member));
                     }
                 }
                 list = string.Join("|", names.ToArray());
@@ -97,25 +111,15 @@ namespace DalmeVik.Config.Tool
         }
 
         /// <summary>
-        /// Sets the edited value; a value SetValue refuses is reported and the edit cancelled.
+        /// Sets the edited text, which SetValue verifies and converts; a refused value is reported
+        /// and the edit cancelled.
         /// </summary>
         protected override void OnValidateEdit(RowColEventArgs e)
         {
             base.OnValidateEdit(e);
-            string name = (string)Rows[e.Row].UserData;
             try
             {
-                object value = _TagParameter.GetValue(name);
-                object newValue = Editor.Text;
-                if (value is Enum)
-                {
-                    newValue = Enum.Parse(value.GetType(), Editor.Text);
-                }
-                else if (value != null && _TagParameter.GetValidValue(name) is ValidEnumValue)
-                {
-                    newValue = Convert.ChangeType(Editor.Text, value.GetType());
-                }
-                _TagParameter.SetValue(name, newValue);
+                _TagParameter.SetValue((string)Rows[e.Row].UserData, Editor.Text);
             }
             catch (Exception ex)
             {
@@ -131,7 +135,7 @@ namespace DalmeVik.Config.Tool
         protected override void OnAfterEdit(RowColEventArgs e)
         {
             base.OnAfterEdit(e);
-            Rows[e.Row][e.Col] = _TagParameter.GetValue((string)Rows[e.Row].UserData);
+            Rows[e.Row][e.Col] = GetDisplayValue((string)Rows[e.Row].UserData);
         }
     }
 }
