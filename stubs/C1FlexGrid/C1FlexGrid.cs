@@ -377,6 +377,13 @@ namespace C1.Win.C1FlexGrid
             RowsChanged();
         }
 
+        public Image GetCellImage(int row, int col)
+        {
+            Image image;
+            rows[row].images.TryGetValue(col, out image);
+            return image;
+        }
+
         public void SetCellImage(int row, int col, Image newImage)
         {
             rows[row].images[col] = newImage;
