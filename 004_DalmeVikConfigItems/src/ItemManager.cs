@@ -6,7 +6,6 @@ using System.Xml;
 using DalmeVik.Config;
 using DalmeVik.Config.OpcConfiguration;
 using DalmeVik.Config.Schemas;
-using DalmeVik.Config.Schemas.Value;
 using DalmeVik.Config.Text;
 
 namespace DalmeVik.Config.Items

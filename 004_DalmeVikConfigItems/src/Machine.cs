@@ -38,7 +38,7 @@ namespace DalmeVik.Config.Items
                 Machine machine = this;
                 // This reads global and local sheets together. Each sheet is built with no
                 // children of its own.
-                SymbolSheet[] childItems = ReadNpxSymbolSheets(NPX_SymbolSheetTypes.GlobalSymbol | NPX_SymbolSheetTypes.LocalSymbol);
+                SymbolSheet[] childItems = ReadNpxSymbolSheets(NPX_SymbolSheetTypes.Global | NPX_SymbolSheetTypes.Local);
                 machine.AddRange(childItems);
             }
         }
@@ -273,7 +273,7 @@ namespace DalmeVik.Config.Items
         {
             // Unlike the constructor, the sheets are returned rather than added to this device.
             // When readAllChildren is true, each sheet is filled with its own symbols first.
-            SymbolSheet[] sheets = ReadNpxSymbolSheets(NPX_SymbolSheetTypes.GlobalSymbol | NPX_SymbolSheetTypes.LocalSymbol);
+            SymbolSheet[] sheets = ReadNpxSymbolSheets(NPX_SymbolSheetTypes.Global | NPX_SymbolSheetTypes.Local);
             if (readAllChildren && sheets != null)
             {
                 foreach (SymbolSheet sheet in sheets)

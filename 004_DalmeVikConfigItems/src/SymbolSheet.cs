@@ -191,7 +191,7 @@ namespace DalmeVik.Config.Items
 			{
 				// Any lookup failure counts as not existing. The name must also refer to a sheet,
 				// not some other symbol kind.
-				NPX_SymbolInformation info = TagUtility.GetSymbolInformation(nodeMachineName, symbolSheetName);
+				NPX_SymbolInformationEX info = TagUtility.GetSymbolInformation(nodeMachineName, symbolSheetName);
 				if (info.AppKind == ProEasyDataType.SymbolSheet)
 				{
 					return true;

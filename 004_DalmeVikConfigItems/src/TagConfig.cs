@@ -300,7 +300,7 @@ namespace DalmeVik.Config.Items
 			
 			NodeCategory[] nodeCategories = GetNodeCategoriesOrder();
 			foreach (NodeCategory category in nodeCategories) {
-				Node[] nodes = category.NormalItems;
+				var nodes = category.NormalItems;
 				foreach (Node node in nodes) {
 					root.AppendChild(node.GetXmlElement(config));
 				}

@@ -1,5 +1,5 @@
 using DalmeVik.Config.Schemas;
-using TagConfig = DalmeVik.Config.Schemas.TagConfig;
+using STC = DalmeVik.Config.Schemas.TagConfig;
 
 namespace DalmeVik.Config.Items
 {
@@ -52,66 +52,66 @@ namespace DalmeVik.Config.Items
       EnumRelationInfoTable table = new EnumRelationInfoTable() ;
 
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.SIGNEDWORD , DataType.SignedWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.UNSIGNEDWORD , DataType.UnsignedWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.HEXWORD , DataType.HEXWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.BCDWORD , DataType.BCDWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.SIGNEDDWORD , DataType.SignedDWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.UNSIGNEDDWORD, DataType.UnsignedDWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.HEXDWORD , DataType.HEXDWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.BCDDWORD , DataType.BCDDWord) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.FLOAT , DataType.Float) ;
-      enumRelationInfo.Add(TagConfig.eAnalogDataType.DOUBLE , DataType.Double) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.SIGNEDWORD , DataType.SignedWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.UNSIGNEDWORD , DataType.UnsignedWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.HEXWORD , DataType.HEXWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.BCDWORD , DataType.BCDWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.SIGNEDDWORD , DataType.SignedDWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.UNSIGNEDDWORD, DataType.UnsignedDWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.HEXDWORD , DataType.HEXDWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.BCDDWORD , DataType.BCDDWord) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.FLOAT , DataType.Float) ;
+      enumRelationInfo.Add(STC.eAnalogDataType.DOUBLE , DataType.Double) ;
       // The table key is the schema enum type, which is what ToToolEnum recovers with GetType on
       // the boxed value.
-      table.Add(typeof(TagConfig.eAnalogDataType) , enumRelationInfo) ;
+      table.Add(typeof(STC.eAnalogDataType) , enumRelationInfo) ;
 
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eDigitalDataType.BIT , DataType.Bit) ;
-      table.Add(typeof(TagConfig.eDigitalDataType) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eDigitalDataType.BIT , DataType.Bit) ;
+      table.Add(typeof(STC.eDigitalDataType) , enumRelationInfo) ;
 
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eStringDataType.STRING , DataType.String) ;
-      table.Add(typeof(TagConfig.eStringDataType) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eStringDataType.STRING , DataType.String) ;
+      table.Add(typeof(STC.eStringDataType) , enumRelationInfo) ;
       
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.NONE , SignalConditionType.None) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BINARY8BIT , SignalConditionType.Binary8Bit) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BINARY12BIT , SignalConditionType.Binary12Bit) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BINARY13BIT , SignalConditionType.Binary13Bit) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BINARY15BIT , SignalConditionType.Binary15Bit) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.LINEAR , SignalConditionType.Linear) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.SQRT , SignalConditionType.SQRT) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BCD3 , SignalConditionType.BCD3) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BCD4 , SignalConditionType.BCD4) ;
-      enumRelationInfo.Add(TagConfig.eSignalCondition.BCD , SignalConditionType.BCD) ;
-      table.Add(typeof(TagConfig.eSignalCondition) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eSignalCondition.NONE , SignalConditionType.None) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BINARY8BIT , SignalConditionType.Binary8Bit) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BINARY12BIT , SignalConditionType.Binary12Bit) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BINARY13BIT , SignalConditionType.Binary13Bit) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BINARY15BIT , SignalConditionType.Binary15Bit) ;
+      enumRelationInfo.Add(STC.eSignalCondition.LINEAR , SignalConditionType.Linear) ;
+      enumRelationInfo.Add(STC.eSignalCondition.SQRT , SignalConditionType.SQRT) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BCD3 , SignalConditionType.BCD3) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BCD4 , SignalConditionType.BCD4) ;
+      enumRelationInfo.Add(STC.eSignalCondition.BCD , SignalConditionType.BCD) ;
+      table.Add(typeof(STC.eSignalCondition) , enumRelationInfo) ;
 
       enumRelationInfo = new EnumRelationInfo() ;
       // The tool side of eInverse is a plain bool, so the reverse lookup boxes true or false as
       // the key.
-      enumRelationInfo.Add(TagConfig.eInverse.FALSE , false) ;
-      enumRelationInfo.Add(TagConfig.eInverse.TRUE , true) ;
-      table.Add(typeof(TagConfig.eInverse) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eInverse.FALSE , false) ;
+      enumRelationInfo.Add(STC.eInverse.TRUE , true) ;
+      table.Add(typeof(STC.eInverse) , enumRelationInfo) ;
 
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eAnalogSimulation.NONE , SimulationType.None) ;
-      enumRelationInfo.Add(TagConfig.eAnalogSimulation.INCREMENT , SimulationType.Increment) ;
-      enumRelationInfo.Add(TagConfig.eAnalogSimulation.RANDOM , SimulationType.Random) ;
-      enumRelationInfo.Add(TagConfig.eAnalogSimulation.SIN , SimulationType.SIN) ;
-      enumRelationInfo.Add(TagConfig.eAnalogSimulation.COS , SimulationType.COS) ;
-      enumRelationInfo.Add(TagConfig.eAnalogSimulation.CSV , SimulationType.CSV) ;
-      table.Add(typeof(TagConfig.eAnalogSimulation) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eAnalogSimulation.NONE , SimulationType.None) ;
+      enumRelationInfo.Add(STC.eAnalogSimulation.INCREMENT , SimulationType.Increment) ;
+      enumRelationInfo.Add(STC.eAnalogSimulation.RANDOM , SimulationType.Random) ;
+      enumRelationInfo.Add(STC.eAnalogSimulation.SIN , SimulationType.SIN) ;
+      enumRelationInfo.Add(STC.eAnalogSimulation.COS , SimulationType.COS) ;
+      enumRelationInfo.Add(STC.eAnalogSimulation.CSV , SimulationType.CSV) ;
+      table.Add(typeof(STC.eAnalogSimulation) , enumRelationInfo) ;
                        
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eDigitalSimulation.NONE , SimulationType.None) ;
-      enumRelationInfo.Add(TagConfig.eDigitalSimulation.CSV , SimulationType.CSV) ;
-      table.Add(typeof(TagConfig.eDigitalSimulation) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eDigitalSimulation.NONE , SimulationType.None) ;
+      enumRelationInfo.Add(STC.eDigitalSimulation.CSV , SimulationType.CSV) ;
+      table.Add(typeof(STC.eDigitalSimulation) , enumRelationInfo) ;
 
       enumRelationInfo = new EnumRelationInfo() ;
-      enumRelationInfo.Add(TagConfig.eStringSimulation.NONE , SimulationType.None) ;
-      enumRelationInfo.Add(TagConfig.eStringSimulation.CSV , SimulationType.CSV) ;
-      table.Add(typeof(TagConfig.eStringSimulation) , enumRelationInfo) ;
+      enumRelationInfo.Add(STC.eStringSimulation.NONE , SimulationType.None) ;
+      enumRelationInfo.Add(STC.eStringSimulation.CSV , SimulationType.CSV) ;
+      table.Add(typeof(STC.eStringSimulation) , enumRelationInfo) ;
 
       return table;
     }
@@ -120,86 +120,86 @@ namespace DalmeVik.Config.Items
     /// The target schema type must be passed explicitly because a tool value like DataType.Float
     /// carries no hint of which schema enum it belongs to.
     /// </summary>
-    public static TagConfig.eAnalogDataType ToSchmaAnalogDataType(DataType dataType) 
+    public static STC.eAnalogDataType ToSchmaAnalogDataType(DataType dataType) 
     {
-      return (TagConfig.eAnalogDataType)ToSchemaEnum(typeof(TagConfig.eAnalogDataType) , dataType);
+      return (STC.eAnalogDataType)ToSchemaEnum(typeof(STC.eAnalogDataType) , dataType);
     }
 
-    public static TagConfig.eDigitalDataType ToSchmaDigitalDataType(DataType dataType) 
+    public static STC.eDigitalDataType ToSchmaDigitalDataType(DataType dataType) 
     {
-      return (TagConfig.eDigitalDataType)ToSchemaEnum(typeof(TagConfig.eDigitalDataType) , dataType);
+      return (STC.eDigitalDataType)ToSchemaEnum(typeof(STC.eDigitalDataType) , dataType);
     }
 
-    public static TagConfig.eStringDataType ToSchmaStringDataType(DataType dataType) 
+    public static STC.eStringDataType ToSchmaStringDataType(DataType dataType) 
     {
-      return (TagConfig.eStringDataType)ToSchemaEnum(typeof(TagConfig.eStringDataType) , dataType);
+      return (STC.eStringDataType)ToSchemaEnum(typeof(STC.eStringDataType) , dataType);
     }
 
-    public static TagConfig.eSignalCondition ToSchmaSignalCondition(SignalConditionType signalCondition) 
+    public static STC.eSignalCondition ToSchmaSignalCondition(SignalConditionType signalCondition) 
     {
-      return (TagConfig.eSignalCondition)ToSchemaEnum(typeof(TagConfig.eSignalCondition) , signalCondition);
+      return (STC.eSignalCondition)ToSchemaEnum(typeof(STC.eSignalCondition) , signalCondition);
     }
 
-    public static TagConfig.eInverse ToSchmaInverse(bool value) 
+    public static STC.eInverse ToSchmaInverse(bool value) 
     {
-      return (TagConfig.eInverse)ToSchemaEnum(typeof(TagConfig.eInverse) , value);
+      return (STC.eInverse)ToSchemaEnum(typeof(STC.eInverse) , value);
     }
 
-    public static TagConfig.eAnalogSimulation ToSchmaAnalogSimulation(SimulationType simType) 
+    public static STC.eAnalogSimulation ToSchmaAnalogSimulation(SimulationType simType) 
     {
-      return (TagConfig.eAnalogSimulation)ToSchemaEnum(typeof(TagConfig.eAnalogSimulation) , simType);
+      return (STC.eAnalogSimulation)ToSchemaEnum(typeof(STC.eAnalogSimulation) , simType);
     }
 
-    public static TagConfig.eDigitalSimulation ToSchmaDigitalSimulation(SimulationType simType) 
+    public static STC.eDigitalSimulation ToSchmaDigitalSimulation(SimulationType simType) 
     {
-      return (TagConfig.eDigitalSimulation)ToSchemaEnum(typeof(TagConfig.eDigitalSimulation) , simType);
+      return (STC.eDigitalSimulation)ToSchemaEnum(typeof(STC.eDigitalSimulation) , simType);
     }
 
-    public static TagConfig.eStringSimulation  ToSchmaStringSimulation(SimulationType simType) 
+    public static STC.eStringSimulation  ToSchmaStringSimulation(SimulationType simType) 
     {
-      return (TagConfig.eStringSimulation)ToSchemaEnum(typeof(TagConfig.eStringSimulation) , simType);
+      return (STC.eStringSimulation)ToSchemaEnum(typeof(STC.eStringSimulation) , simType);
     }
 
     /// <summary>
     /// The cast to object boxes the enum so its runtime type selects the relation; a value with no
     /// entry throws KeyNotFoundException.
     /// </summary>
-    public static DataType ToToolDataType(TagConfig.eAnalogDataType dataType) 
+    public static DataType ToToolDataType(STC.eAnalogDataType dataType) 
     {
       return (DataType)ToToolEnum((object)dataType);
     }
 
-    public static DataType ToToolDataType(TagConfig.eDigitalDataType dataType) 
+    public static DataType ToToolDataType(STC.eDigitalDataType dataType) 
     {
       return (DataType)ToToolEnum((object)dataType);
     }
 
-    public static DataType ToToolDataType(TagConfig.eStringDataType dataType) 
+    public static DataType ToToolDataType(STC.eStringDataType dataType) 
     {
       return (DataType)ToToolEnum((object)dataType);
     }
 
-    public static SignalConditionType ToToolSignalCondition(TagConfig.eSignalCondition signalCondition) 
+    public static SignalConditionType ToToolSignalCondition(STC.eSignalCondition signalCondition) 
     {
       return (SignalConditionType)ToToolEnum((object)signalCondition);
     }
 
-    public static bool ToToolInverse(TagConfig.eInverse inverse) 
+    public static bool ToToolInverse(STC.eInverse inverse) 
     {
       return (bool)ToToolEnum((object)inverse);
     }
 
-    public static SimulationType ToToolSimulation(TagConfig.eAnalogSimulation simType) 
+    public static SimulationType ToToolSimulation(STC.eAnalogSimulation simType) 
     {
       return (SimulationType)ToToolEnum((object)simType);
     }
 
-    public static SimulationType ToToolSimulation(TagConfig.eDigitalSimulation simType) 
+    public static SimulationType ToToolSimulation(STC.eDigitalSimulation simType) 
     {
       return (SimulationType)ToToolEnum((object)simType);
     }
 
-    public static SimulationType ToToolSimulation(TagConfig.eStringSimulation simType) 
+    public static SimulationType ToToolSimulation(STC.eStringSimulation simType) 
     {
       return (SimulationType)ToToolEnum((object)simType);
     }

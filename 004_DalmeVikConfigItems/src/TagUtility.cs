@@ -19,10 +19,10 @@ namespace DalmeVik.Config.Items
 		private static int GetMaxDescriptionLength() {
 			int result = DEFAULT_DESCRIPTION_LENGTH;
 			try {
-				ValidValueClass valueClass = TagValidValues.GetValidClass("Tag");
+				ValidClass valueClass = TagValidValues.GetValidClass("Tag");
 				ValidNumericValue descriptionValid=valueClass.GetValidValue("Description") as ValidNumericValue;
 				if (descriptionValid != null) {
-					result=(int)Convert.ChangeType(descriptionValid.MaxValue,typeof(int));
+					result=(int)System.Convert.ChangeType(descriptionValid.MaxValue,typeof(int));
 				}
 			}catch {
 			}

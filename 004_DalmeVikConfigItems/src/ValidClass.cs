@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Text;
 
 using DalmeVik.Config.Schemas;
+using ValidValues = DalmeVik.Config.Schemas.ValidValues;
 using DalmeVik.Config.Xml;
 
 namespace DalmeVik.Config.Items
@@ -316,7 +317,7 @@ namespace DalmeVik.Config.Items
         = ValidClass.GetValidValue(tagParam, MaxValueItem) as ValidRangeHigh;
       double validLimit = validRangeHigh.MaxValue; //Base validValue MaxValue.
       double currentLimit =
-        Convert.ToDouble(tagParam.GetValue(MaxValueItem));
+        System.Convert.ToDouble(tagParam.GetValue(MaxValueItem));
 
       try
       {
@@ -407,7 +408,7 @@ namespace DalmeVik.Config.Items
       ValidRangeLow validRangeLow = ValidClass.GetValidValue(tagParam, MinValueItem) as ValidRangeLow;
       double validLimit = validRangeLow.MinValue;
       double currentLimit =
-        Convert.ToDouble(tagParam.GetValue(MinValueItem));
+        System.Convert.ToDouble(tagParam.GetValue(MinValueItem));
 
       try
       {
@@ -670,6 +671,72 @@ namespace DalmeVik.Config.Items
         }
         return swapValidValues[value];
       }
+    }
+  }
+
+  /// <summary>
+  /// A list of named values. A value is given either by its name, as a list shows it, or by its
+  /// number or enum member; Verify returns the number.
+  /// </summary>
+  public class ValidEnumValue : ValidValue
+  {
+    private List<String> _Names = new List<String>();
+    private List<long> _Values = new List<long>();
+
+    internal ValidEnumValue(ValidValues.tEnumType enumType)
+      : base(enumType.Name, enumType.DispOrder)
+    {
+      if (enumType.Item == null)
+      {
+        return;
+      }
+      foreach (ValidValues.tEnumItem item in enumType.Item)
+      {
+        this.Add(item.Name, item.Value);
+      }
+    }
+
+    internal ValidEnumValue(String name, int dispOrder)
+      : base(name, dispOrder)
+    {
+    }
+
+    internal void Add(String name, long value)
+    {
+      _Names.Add(name);
+      _Values.Add(value);
+    }
+
+    private int IndexOf(Object value)
+    {
+      try
+      {
+        return (value is String) ? _Names.IndexOf((String)value) : _Values.IndexOf(System.Convert.ToInt64(value));
+      }
+      catch
+      {
+        return -1;
+      }
+    }
+
+    public bool Contains(Object value)
+    {
+      return IndexOf(value) >= 0;
+    }
+
+    public String ToName(Object value)
+    {
+      return _Names[IndexOf(value)];
+    }
+
+    public override Object Verify(Object value)
+    {
+      int index = IndexOf(value);
+      if (index < 0)
+      {
+        throw new InvalidEnumException(this.LocalName, value);
+      }
+      return _Values[index];
     }
   }
 }
