@@ -98,38 +98,38 @@ namespace DalmeVik.Config.Tool
                 Node node = item as Node;
                 if (node != null)
                 {
-                    if (node.NodeType == NodeType.LocalOPCExpress)
+                    if (node.NodeType == NodeType.ProServerEX)
                     {
                         imageIndex = 12;
                     }
 
-                    if (node.NodeType == NodeType.LocalOPCExpress64Bit)
+                    if (node.NodeType == NodeType.AGP)
                     {
                         imageIndex = 15;
                     }
 
-                    if (node.NodeType == NodeType.RemoteOPCExpress)
+                    if (node.NodeType == NodeType.GP)
                     {
                         imageIndex = 18;
                     }
 
-                    if (node.NodeType == NodeType.RemoteOPCClassicDA)
+                    if (node.NodeType == NodeType.WinGP)
                     {
                         imageIndex = 21;
                     }
 
-                    if (node.NodeType == NodeType.RemoteMXServer)
+                    if (node.NodeType == NodeType.GP4X)
                     {
                         imageIndex = 24;
                     }
 
-                    if (node.NodeType == NodeType.OpcUa)
+                    if (node.NodeType == NodeType.ST6X)
                     {
                         imageIndex = 27;
                     }
 
                     // Local and remote OPC UA nodes share the same icon block.
-                    if (node.NodeType == NodeType.RemoteOpcUa)
+                    if (node.NodeType == NodeType.SP5X)
                     {
                         imageIndex = 27;
                     }
@@ -156,15 +156,15 @@ namespace DalmeVik.Config.Tool
                 Tag tag = item as Tag;
                 if (tag != null)
                 {
-                    if (tag.TagType == TagType.Simple)
+                    if (tag.TagType == TagType.AnalogTag)
                     {
                         imageIndex = 42;
                     }
-                    else if (tag.TagType == TagType.Array)
+                    else if (tag.TagType == TagType.DigitalTag)
                     {
                         imageIndex = 45;
                     }
-                    else if (tag.TagType == TagType.Structure)
+                    else if (tag.TagType == TagType.StringTag)
                     {
                         imageIndex = 48;
                     }

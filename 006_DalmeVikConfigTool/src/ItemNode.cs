@@ -825,7 +825,7 @@ namespace DalmeVik.Config.Tool
                 {
                     return false;
                 }
-                return item.TagLevel == TagLevel.TopLevel;
+                return item.TagLevel == TagLevel.Level1;
             }
         }
         /// <summary>

@@ -16,7 +16,7 @@ namespace DalmeVik.Config.Tool
     {
         private static readonly string DEFAULT_CONFIG_DIR =
             Application.StartupPath + @"\TagConfigurationFiles";
-        private static readonly string DALMEVIK_BMP = Application.StartupPath + @"\DalmeVik.bmp";
+        private static readonly string DALMEVIK_BMP = Path.Combine(Application.StartupPath, "DalmeVik.bmp");
 
         private static string _ApplicationName = "DalmeVik Configuration Tool";
         public static string ApplicationName

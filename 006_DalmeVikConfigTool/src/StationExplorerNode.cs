@@ -109,7 +109,7 @@ namespace DalmeVik.Config.Tool
 			 {
 				 color = ERROR_COLOR;
 			 }
-			 else if (item.VerificationResult == ItemVerificationResult.OK)
+			 else if (item.VerificationResult == ItemVerificationResult.Normal)
 			 {
 				 color = NORMAL_COLOR;
 			 }
@@ -159,7 +159,7 @@ namespace DalmeVik.Config.Tool
 				 return null;
 			 }
 			 var name = item.GetNewName(ItemType.TagGroup);
-			 var newItem = new TagGroup(item, name, DataType.BaseLocation);
+			 var newItem = new TagGroup(item, name, DataType.Group);
 
 			 var node = this.AddItem(newItem, true);
 			 var tree = this.TreeView;

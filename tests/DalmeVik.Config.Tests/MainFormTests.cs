@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DalmeVik.Config.Tool;
+using Xunit;
+
+namespace DalmeVik.Config.Tests
+{
+	/// <summary>
+	/// Helpers for the tests that run the tool's windows (in the Items collection, whose fixture
+	/// builds the start-up tables): answering the modal boxes a command opens.
+	/// </summary>
+	internal static class Gui
+	{
+		public static MainForm Show()
+		{
+			MainForm form = new MainForm();
+			form.Show();
+			return form;
+		}
+
+		/// <summary>
+		/// Runs the action; each modal window it opens is answered with the given button (or
+		/// closed) and its text returned.
+		/// </summary>
+		public static List<string> Answering(Action action, string button = null)
+		{
+			List<string> seen = new List<string>();
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+					{
+						seen.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+						Button answer = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
+						if (answer != null) answer.PerformClick(); else form.Close();
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return seen;
+		}
+
+		/// <summary>
+		/// The item-name path of every node, depth first.
+		/// </summary>
+		public static IEnumerable<string> Names(TreeNodeCollection nodes, string path = "")
+		{
+			return nodes.Cast<TreeNode>().SelectMany(n => new[] { path + n.Name }.Concat(Names(n.Nodes, path + n.Name + "/")));
+		}
+	}
+
+	[Collection("Items")]
+	public class MainFormTests : IDisposable
+	{
+		private readonly string dir = Path.Combine(Path.GetTempPath(), "dvmain-" + Guid.NewGuid().ToString("N"));
+
+		public MainFormTests()
+		{
+			Directory.CreateDirectory(dir);
+			File.Delete(MainForm.SETTINGS_FILE);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void StartSequenceRunsTheMainWindow()
+		{
+			MainForm seen = null;
+			string cwd = Directory.GetCurrentDirectory();
+			EventHandler idle = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					seen = seen ?? form as MainForm;
+					form.Close();
+				}
+			};
+			Application.Idle += idle;
+			try
+			{
+				typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			}
+			finally
+			{
+				Application.Idle -= idle;
+				Directory.SetCurrentDirectory(cwd);
+			}
+			Assert.NotNull(seen);
+			Assert.Equal("Untitled - DalmeVik Configuration Tool", seen.Text);
+		}
+
+		[Fact]
+		public void NewShowsTheNodesOfTheNpxProject()
+		{
+			using (MainForm form = Gui.Show())
+			{
+				form.miNew.PerformClick();
+				string[] tree = Gui.Names(form.explorer.View.Nodes).ToArray();
+				Assert.Contains(tree, t => t.EndsWith("/Station1/PLC1/Conveyor"));
+				Assert.Contains(tree, t => t.EndsWith("/Panel3/LOCAL"));
+			}
+		}
+
+		[Fact]
+		public void SaveWritesFileAndBackupAndOpenShowsTheSameTree()
+		{
+			string file = Path.Combine(dir, "line.xml");
+			using (MainForm form = Gui.Show())
+			using (MainForm other = Gui.Show())
+			{
+				form.NewConfig();
+				Assert.True(form.SaveConfig(file));
+				form.miSave.PerformClick();
+				Assert.True(File.Exists(file + ".bak"));
+
+				Assert.True(other.OpenConfig(file));
+				Assert.Equal(Gui.Names(form.explorer.View.Nodes), Gui.Names(other.explorer.View.Nodes));
+				Assert.Equal("line.xml - DalmeVik Configuration Tool", other.Text);
+			}
+		}
+
+		[Fact]
+		public void OpenOfABadFileShowsTheErrorAndKeepsTheConfiguration()
+		{
+			string file = Path.Combine(dir, "bad.xml");
+			File.WriteAllText(file, "<TagConfiguration/>");
+			using (MainForm form = Gui.Show())
+			{
+				form.NewConfig();
+				object config = form.Config;
+				bool opened = true;
+				Assert.Single(Gui.Answering(() => opened = form.OpenConfig(file)));
+				Assert.False(opened);
+				Assert.Same(config, form.Config);
+			}
+		}
+
+		[Fact]
+		public void ClosingAChangedConfigurationAsksAndCancelKeepsTheWindow()
+		{
+			MainForm form = Gui.Show();
+			form.NewConfig();
+			form.Config.Changed = true;
+			Assert.Single(Gui.Answering(form.Close, "Cancel"));
+			Assert.False(form.IsDisposed);
+			form.Config.Changed = false;
+			form.Close();
+			Assert.True(form.IsDisposed);
+		}
+
+		[Fact]
+		public void LayoutSavedAtCloseIsAppliedAtNextStart()
+		{
+			MainForm form = Gui.Show();
+			form.Bounds = new Rectangle(30, 40, 800, 560);
+			form.splitVertical.SplitterDistance = 210;
+			form.splitHorizontal.SplitterDistance = 190;
+			form.grdTagList.Cols[(int)TagParamCol.Name].Width = 133;
+			form.grdErrorList.Cols[(int)ErrorListCol.Location].Width = 144;
+			form.Close();
+
+			using (MainForm next = Gui.Show())
+			{
+				Assert.Equal(new Rectangle(30, 40, 800, 560), next.Bounds);
+				Assert.Equal(210, next.splitVertical.SplitterDistance);
+				Assert.Equal(190, next.splitHorizontal.SplitterDistance);
+				Assert.Equal(133, next.grdTagList.Cols[(int)TagParamCol.Name].Width);
+				Assert.Equal(144, next.grdErrorList.Cols[(int)ErrorListCol.Location].Width);
+			}
+		}
+	}
+}
