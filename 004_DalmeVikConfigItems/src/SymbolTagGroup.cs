@@ -20,14 +20,15 @@ namespace DalmeVik.Config.Items
 			this.DataCount = symbolInfo.DataCount;
 			// The comment is trimmed to TagUtility.MaxDescriptionLength. For example, a limit of
 			// 64 with a 100-character comment keeps the first 64 characters.
-			int np = System.Math.Min( symbolInfo.Comment.Length, TagUtility.MaxDescriptionLength );
-			this.Description = symbolInfo.Comment.Substring( 0, np );
+			int np = System.Math.Min( ( symbolInfo.Comment ?? "" ).Length, TagUtility.MaxDescriptionLength );
+			this.Description = ( symbolInfo.Comment ?? "" ).Substring( 0, np );
 		}
 
 		internal SymbolTagGroup( ItemManager parentItem, DalmeVik.Config.Schemas.TagConfig.tLevel1SymbolTagGroup tTagGroup )
 			: base( parentItem, tTagGroup.Name, DataType.Group )
 		{
 			this.SymbolName = tTagGroup.SymbolName;
+			this.Description = tTagGroup.Description;
 			this.Enable = tTagGroup.Enable;
 
 			//하위 TagGroup과 Tag들을 저장소로부터 복구한다.
@@ -38,6 +39,7 @@ namespace DalmeVik.Config.Items
 			: base( parentItem, tTagGroup.Name, DataType.Group )
 		{
 			this.SymbolName = tTagGroup.SymbolName;
+			this.Description = tTagGroup.Description;
 			this.Enable = tTagGroup.Enable;
 
 			//하위 TagGroup과 Tag들을 저장소로부터 복구한다.

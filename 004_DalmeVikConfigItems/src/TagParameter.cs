@@ -313,7 +313,7 @@ namespace DalmeVik.Config.Items
 			// separators of a new NumberFormatInfo; for example 0.25 may become "0.3".
 			System.Globalization.NumberFormatInfo format = new System.Globalization.NumberFormatInfo();
 			format.NumberDecimalDigits = 1;
-			element.SetAttribute("DeadBand", DeadBand.ToString("N", format));
+			element.SetAttribute("DeadBand", DeadBand.ToString("F", format));
 			schema.TagConfig.eSignalCondition signalCondition = TagConfigEnumRelation.ToSchmaSignalCondition(SignalCondition);
 			element.SetAttribute("SignalCondition", schema.TagConfig.TagConfigEnumInfo.ToString(signalCondition));
 			element.SetAttribute("LowInstrumentRange", Convert.ToString(LowInstrumentRange));

@@ -20,7 +20,7 @@ namespace DalmeVik.Config.Items
 			int result = DEFAULT_DESCRIPTION_LENGTH;
 			try {
 				ValidClass valueClass = TagValidValues.GetValidClass("Tag");
-				ValidNumericValue descriptionValid=valueClass.GetValidValue("Description") as ValidNumericValue;
+				ValidStringValue descriptionValid=valueClass.GetValidValue("Description") as ValidStringValue;
 				if (descriptionValid != null) {
 					result=(int)System.Convert.ChangeType(descriptionValid.MaxValue,typeof(int));
 				}

@@ -62,7 +62,7 @@ namespace DalmeVik.Config.Tests
 			Assert.Equal(new[] { "LowEU", "HighEU", "DecimalPoint", "EngineeringUnit", "DeadBand", "SignalCondition", "LowInstrumentRange", "HighInstrumentRange", "Simulation", "ScanCycle" },
 				TagValidValues.GetValidClass("Float").GetParamNames());
 			Assert.Equal(new[] { "NullTermination", "Simulation", "ScanCycle" }, TagValidValues.GetValidClass("String").GetParamNames());
-			Assert.Equal(255, TagUtility.MaxDescriptionLength);
+			Assert.Equal(128, TagUtility.MaxDescriptionLength);
 			Assert.Equal("OFF", ((DigitalTagParameter)DefaultParameter.GetDefaultParameter(DataType.Bit)).OpenLabel);
 			Assert.Equal(128, ProServerDataType.GetDataType(DataType.Float).MaxCount);
 			Assert.Equal(DataType.HEXWord, ProServerDataType.GetDataType("HEX Word").DataType);
