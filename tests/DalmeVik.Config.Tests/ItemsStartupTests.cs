@@ -10,7 +10,7 @@ using Xunit;
 namespace DalmeVik.Config.Tests
 {
 	/// <summary>
-	/// The startup tables, built once as 006 Program.GlobalTableInitialize builds them, and a new
+	/// The startup tables, built once by 006 Program.GlobalTableInitialize, and a new
 	/// configuration from the stand-in's sample project. Tests that use the Items statics share
 	/// this collection, so they never run at the same time.
 	/// </summary>
@@ -25,13 +25,7 @@ namespace DalmeVik.Config.Tests
 			if (!BaseDir.EndsWith("/"))
 				((AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AppDomain.CurrentDomain)).ApplicationBase = BaseDir + "/";
 			ProEasyAPI.Initialize();
-			OpcConfig.Create();
-			TagValidValues.Create();
-			DefaultParameter.Create();
-			ProServerDataType.Create();
-			TagConfigEnumRelation.Create();
-			DefaultValueEnumRelation.Create();
-			DalmeVik.Config.Schemas.TagConfig.TagConfigEnumInfo.Create();
+			Type.GetType("DalmeVik.Config.Tool.Program, DalmeVikConfigTool", true).GetMethod("GlobalTableInitialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
 		}
 
 		/// <summary>A machine of a new configuration; a tag built on it is not added.</summary>
