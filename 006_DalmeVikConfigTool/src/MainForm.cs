@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DalmeVik.Config.Items;
@@ -21,12 +23,20 @@ namespace DalmeVik.Config.Tool
 		private TagConfig _Config;
 		private string _FileName;
 		private WindowSettings _Settings = WindowSettings.Load(SETTINGS_FILE);
+		private IMenu _ActivePane;
+		private Dictionary<MenuID, ToolStripMenuItem> _MenuItems = new Dictionary<MenuID, ToolStripMenuItem>();
+
+		/// <summary>
+		/// The data type of a tag made by Add Tag.
+		/// </summary>
+		private const DataType NEW_TAG_DATA_TYPE = DataType.UnsignedWord;
 
 		internal StationExplorer explorer = new StationExplorer();
 		internal FlexGridEX grdTagList = new FlexGridEX();
 		internal FlexGridEX grdErrorList = new FlexGridEX();
 		internal TagSearchResult searchResult = new TagSearchResult();
 		internal TreeView tvItemID = new TreeView();
+		internal TreeComboBox cmbNodes = new TreeComboBox();
 		internal TabControlEX tabControl = new TabControlEX();
 		internal SplitContainer splitVertical = new SplitContainer();
 		internal SplitContainer splitHorizontal = new SplitContainer();
@@ -34,12 +44,24 @@ namespace DalmeVik.Config.Tool
 		internal MenuStrip menuStrip = new MenuStrip();
 		internal ToolStrip toolStrip = new ToolStrip();
 		internal ToolStripMenuItem miNew, miOpen, miSave, miSaveAs, miExit;
+		internal ToolStripMenuItem miEnable, miDelete, miRename, miModify, miAddTagGroup, miAddTag;
 
 		public MainForm()
 		{
 			this.InitializeComponent();
 			this.ApplySettings(this._Settings);
 			this.UpdateTitle();
+			this._ActivePane = this.explorer;
+			this.explorer.Enter += delegate { this.SetActivePane(this.explorer); };
+			this.searchResult.Enter += delegate { this.SetActivePane(this.searchResult); };
+			this.explorer.AfterSelect += delegate { this.RefreshPanes(); };
+			this.explorer.DeleteMenuClick += delegate { this.Delete(); };
+			this.explorer.ModifyMenuClick += delegate { this.Modify(); };
+			this.explorer.AddTagMenuClick += delegate { this.AddTag(); };
+			this.explorer.AddTagGroupMenuClick += delegate { this.AddTagGroup(); };
+			this.explorer.ItemNameChanged += delegate { this.RefreshPanes(); };
+			this.explorer.ItemEnableChanged += delegate { this.RefreshPanes(); };
+			this.cmbNodes.SelectedIndexChanged += this.cmbNodes_SelectedIndexChanged;
 		}
 
 		/// <summary>
@@ -65,11 +87,25 @@ namespace DalmeVik.Config.Tool
 			return new ToolStripMenuItem(ConfigResourceManager.GetMenuString(name), null, click);
 		}
 
+		/// <summary>
+		/// An Edit command, enabled from the active pane's GetMenusEnabled.
+		/// </summary>
+		private ToolStripMenuItem MenuItem(MenuID id, string name, EventHandler click)
+		{
+			ToolStripMenuItem item = this.MenuItem(name, click);
+			this._MenuItems[id] = item;
+			return item;
+		}
+
+		/// <summary>
+		/// A toolbar button doing what the menu item does, enabled with it.
+		/// </summary>
 		private ToolStripButton Button(ImageIndex image, ToolStripMenuItem menu)
 		{
 			ToolStripButton button = new ToolStripButton(ImageResource.GetImage(image));
 			button.ToolTipText = menu.Text.Replace("&", string.Empty).Replace("...", string.Empty);
 			button.Click += delegate { menu.PerformClick(); };
+			menu.EnabledChanged += delegate { button.Enabled = menu.Enabled; };
 			return button;
 		}
 
@@ -86,11 +122,26 @@ namespace DalmeVik.Config.Tool
 			ToolStripMenuItem file = this.MenuItem("File", null);
 			file.DropDownItems.AddRange(new ToolStripItem[] {
 				this.miNew, this.miOpen, this.miSave, this.miSaveAs, new ToolStripSeparator(), this.miExit });
-			this.menuStrip.Items.Add(file);
+			this.miEnable = this.MenuItem(MenuID.Enable, "Edit.Enable", delegate { this.SetEnable(); });
+			this.miDelete = this.MenuItem(MenuID.Delete, "Edit.Delete", delegate { this.Delete(); });
+			this.miRename = this.MenuItem(MenuID.Rename, "Edit.Rename", delegate { this.explorer.Rename(); });
+			this.miModify = this.MenuItem(MenuID.Modify, "Edit.Modify", delegate { this.Modify(); });
+			this.miAddTagGroup = this.MenuItem(MenuID.AddTagGroup, "Edit.AddTagGroup", delegate { this.AddTagGroup(); });
+			this.miAddTag = this.MenuItem(MenuID.AddTag, "Edit.AddTag", delegate { this.AddTag(); });
+			ToolStripMenuItem edit = this.MenuItem("Edit", null);
+			edit.DropDownItems.AddRange(new ToolStripItem[] {
+				this.miEnable, new ToolStripSeparator(), this.miDelete, this.miRename, this.miModify,
+				new ToolStripSeparator(), this.miAddTagGroup, this.miAddTag });
+			edit.DropDownOpening += delegate { this.UpdateMenus(); };
+			this.menuStrip.Items.AddRange(new ToolStripItem[] { file, edit });
 			this.toolStrip.Items.AddRange(new ToolStripItem[] {
 				this.Button(ImageIndex.New, this.miNew),
 				this.Button(ImageIndex.Open, this.miOpen),
-				this.Button(ImageIndex.Save, this.miSave) });
+				this.Button(ImageIndex.Save, this.miSave),
+				new ToolStripSeparator(),
+				this.Button(ImageIndex.Delete, this.miDelete),
+				this.Button(ImageIndex.NewGroup, this.miAddTagGroup),
+				this.Button(ImageIndex.NewTag, this.miAddTag) });
 
 			this.SetColumns(this.grdTagList, typeof(TagParamCol));
 			this.SetColumns(this.grdErrorList, typeof(ErrorListCol));
@@ -110,7 +161,10 @@ namespace DalmeVik.Config.Tool
 			this.explorer.Dock = DockStyle.Fill;
 			this.splitHorizontal.Dock = DockStyle.Fill;
 			this.splitHorizontal.Orientation = Orientation.Horizontal;
+			this.cmbNodes.Dock = DockStyle.Top;
+			this.cmbNodes.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.splitHorizontal.Panel1.Controls.Add(this.grdTagList);
+			this.splitHorizontal.Panel1.Controls.Add(this.cmbNodes);
 			this.splitHorizontal.Panel2.Controls.Add(this.tabControl);
 			this.splitVertical.Dock = DockStyle.Fill;
 			this.splitVertical.Panel1.Controls.Add(this.explorer);
@@ -156,6 +210,173 @@ namespace DalmeVik.Config.Tool
 			this._FileName = fileName;
 			this.explorer.ShowTagConfiguration(config);
 			this.UpdateTitle();
+			this.RefreshPanes();
+		}
+
+		/// <summary>
+		/// Brings every pane in line with the configuration after a change.
+		/// </summary>
+		private void RefreshPanes()
+		{
+			this.cmbNodes.StationExplorer = this.explorer;
+			this.ShowTagList();
+			this.UpdateMenus();
+		}
+
+		/// <summary>
+		/// The tag list: every tag at or under the selected node.
+		/// </summary>
+		private void ShowTagList()
+		{
+			ItemNode node = this.explorer.SelectedNode;
+			Tag[] tags = (node == null || node.Tag == null) ? new Tag[0] : node.Tag.GetContainedAllItems().OfType<Tag>().ToArray();
+			this.grdTagList.Rows.Count = this.grdTagList.Rows.Fixed + tags.Length;
+			for (int i = 0; i < tags.Length; i++)
+			{
+				C1.Win.C1FlexGrid.Row row = this.grdTagList.Rows[this.grdTagList.Rows.Fixed + i];
+				row[(int)TagParamCol.ItemID] = tags[i].GetItemID();
+				row[(int)TagParamCol.Name] = tags[i].Name;
+				row[(int)TagParamCol.DeviceAddress] = tags[i].DeviceAddress;
+				row[(int)TagParamCol.DataType] = tags[i].DataType.ToString();
+				row[(int)TagParamCol.Description] = tags[i].Description;
+				row.UserData = tags[i];
+			}
+		}
+
+		private void SetActivePane(IMenu pane)
+		{
+			this._ActivePane = pane;
+			this.UpdateMenus();
+		}
+
+		/// <summary>
+		/// Enables the Edit commands (and their buttons) as the active pane allows.
+		/// </summary>
+		private void UpdateMenus()
+		{
+			MenuEnabledDictionary menus = this._ActivePane.GetMenusEnabled() ?? new MenuEnabledDictionary();
+			foreach (KeyValuePair<MenuID, ToolStripMenuItem> pair in this._MenuItems)
+			{
+				pair.Value.Enabled = menus[pair.Key];
+			}
+			StationExplorerNode node = this.explorer.SelectedNode as StationExplorerNode;
+			this.miEnable.Checked = node != null && node.Enable;
+		}
+
+		/// <summary>
+		/// Choosing a node in the list above the tags selects it in the explorer.
+		/// </summary>
+		private void cmbNodes_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			ItemNode node = this.cmbNodes.SelectedItem as ItemNode;
+			if (node != null && node != this.explorer.SelectedNode)
+			{
+				this.explorer.SelectedNode = node;
+			}
+		}
+
+		/// <summary>
+		/// Edit > Delete: the selection of the active pane, after asking.
+		/// </summary>
+		private void Delete()
+		{
+			IRemove pane = this._ActivePane as IRemove;
+			if (pane == null || MessageBox.Show(this, this.GetStringResource("DeleteConfirm"), Program.ApplicationName,
+				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+			{
+				return;
+			}
+			ItemNode[] nodes = pane.Remove();
+			this.searchResult.Remove(nodes.Select(n => n.Tag).ToArray());
+			this.RefreshPanes();
+		}
+
+		private void SetEnable()
+		{
+			StationExplorerNode node = this.explorer.SelectedNode as StationExplorerNode;
+			if (node != null)
+			{
+				node.Enable = !node.Enable;
+				this.RefreshPanes();
+			}
+		}
+
+		private void AddTagGroup()
+		{
+			StationExplorerNode node = this.explorer.SelectedNode as StationExplorerNode;
+			if (node == null)
+			{
+				return;
+			}
+			try
+			{
+				node.AddTagGroup();
+			}
+			catch (Exception e)
+			{
+				ExceptionMessage.Show(e, Program.ApplicationName);
+			}
+			this.RefreshPanes();
+		}
+
+		/// <summary>
+		/// Edit > Add Tag: a new tag (a symbol tag under a symbol sheet) edited in the tag dialog.
+		/// </summary>
+		private void AddTag()
+		{
+			ItemNode node = this.explorer.SelectedNode;
+			if (node == null)
+			{
+				return;
+			}
+			ItemManager parent = node.Tag;
+			Tag tag = (Tag)TagUtility.CreateInstance(NEW_TAG_DATA_TYPE, node.IsSymbolSheet, parent, parent.GetNewName(ItemType.TagWithDevice));
+			using (TagDialog dialog = new TagDialog(tag))
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				try
+				{
+					this.explorer.SelectedNode = node.AddItem(dialog.Result);
+				}
+				catch (Exception e)
+				{
+					ExceptionMessage.Show(e, Program.ApplicationName);
+				}
+			}
+			this.RefreshPanes();
+		}
+
+		/// <summary>
+		/// Edit > Modify: the tag dialog on a clone; OK puts the edited tag in the old one's place.
+		/// </summary>
+		private void Modify()
+		{
+			ItemNode node = this.explorer.SelectedNode;
+			if (node == null || !(node.Tag is Tag))
+			{
+				return;
+			}
+			using (TagDialog dialog = new TagDialog((Tag)node.Tag.Clone()))
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				ItemManager oldItem = node.Tag;
+				try
+				{
+					node.Tag = dialog.Result;
+					this.searchResult.Update(oldItem, dialog.Result);
+				}
+				catch (Exception e)
+				{
+					ExceptionMessage.Show(e, Program.ApplicationName);
+				}
+			}
+			this.RefreshPanes();
 		}
 
 		/// <summary>

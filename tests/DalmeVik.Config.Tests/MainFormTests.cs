@@ -24,28 +24,62 @@ namespace DalmeVik.Config.Tests
 		}
 
 		/// <summary>
-		/// Runs the action; each modal window it opens is answered with the given button (or
-		/// closed) and its text returned.
+		/// Runs the action; each modal window it opens is handed to answer, or closed when answer
+		/// declines it. Returns the windows' texts.
 		/// </summary>
-		public static List<string> Answering(Action action, string button = null)
+		public static List<string> Answering(Action action, Func<Form, bool> answer = null)
 		{
 			List<string> seen = new List<string>();
+			HashSet<Form> handled = new HashSet<Form>();
 			using (Timer timer = new Timer())
 			{
 				timer.Interval = 100;
 				timer.Tick += delegate
 				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && handled.Add(f)).ToArray())
 					{
 						seen.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
-						Button answer = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
-						if (answer != null) answer.PerformClick(); else form.Close();
+						// Answered from the window's own loop, where the timer can tick again for a
+						// window the answer opens.
+						Form modal = form;
+						modal.BeginInvoke((Action)delegate { if (answer == null || !answer(modal)) modal.Close(); });
 					}
 				};
 				timer.Start();
 				action();
 			}
 			return seen;
+		}
+
+		/// <summary>
+		/// An answer that clicks the button with the given text.
+		/// </summary>
+		public static Func<Form, bool> Click(string text)
+		{
+			return form =>
+			{
+				Button button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == text);
+				if (button != null) button.PerformClick();
+				return button != null;
+			};
+		}
+
+		/// <summary>
+		/// The explorer node whose item-name path ends with the given one.
+		/// </summary>
+		public static StationExplorerNode Find(MainForm form, string path)
+		{
+			return All(form.explorer.View.Nodes).First(n => ("/" + n.FullPathOfNames()).EndsWith("/" + path));
+		}
+
+		private static IEnumerable<StationExplorerNode> All(TreeNodeCollection nodes)
+		{
+			return nodes.Cast<StationExplorerNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+		}
+
+		private static string FullPathOfNames(this TreeNode node)
+		{
+			return node.Parent == null ? node.Name : node.Parent.FullPathOfNames() + "/" + node.Name;
 		}
 
 		/// <summary>
@@ -152,7 +186,7 @@ namespace DalmeVik.Config.Tests
 			MainForm form = Gui.Show();
 			form.NewConfig();
 			form.Config.Changed = true;
-			Assert.Single(Gui.Answering(form.Close, "Cancel"));
+			Assert.Single(Gui.Answering(form.Close, Gui.Click("Cancel")));
 			Assert.False(form.IsDisposed);
 			form.Config.Changed = false;
 			form.Close();
