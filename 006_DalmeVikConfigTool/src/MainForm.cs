@@ -44,7 +44,7 @@ namespace DalmeVik.Config.Tool
 		internal MenuStrip menuStrip = new MenuStrip();
 		internal ToolStrip toolStrip = new ToolStrip();
 		internal ToolStripMenuItem miNew, miOpen, miSave, miSaveAs, miExit;
-		internal ToolStripMenuItem miEnable, miDelete, miRename, miModify, miAddTagGroup, miAddTag;
+		internal ToolStripMenuItem miEnable, miDelete, miRename, miModify, miAddTagGroup, miAddTag, miFind;
 
 		public MainForm()
 		{
@@ -54,12 +54,26 @@ namespace DalmeVik.Config.Tool
 			this._ActivePane = this.explorer;
 			this.explorer.Enter += delegate { this.SetActivePane(this.explorer); };
 			this.searchResult.Enter += delegate { this.SetActivePane(this.searchResult); };
-			this.explorer.AfterSelect += delegate { this.RefreshPanes(); };
+			this.explorer.AfterSelect += delegate { this.ShowSelection(); };
 			this.explorer.DeleteMenuClick += delegate { this.Delete(); };
 			this.explorer.ModifyMenuClick += delegate { this.Modify(); };
 			this.explorer.AddTagMenuClick += delegate { this.AddTag(); };
 			this.explorer.AddTagGroupMenuClick += delegate { this.AddTagGroup(); };
-			this.explorer.ItemNameChanged += delegate { this.RefreshPanes(); };
+			this.explorer.FindTagMenuClick += delegate { this.Find(); };
+			this.explorer.ItemNameChanged += delegate(object sender, ItemNameChangedEventArgs e)
+			{
+				this.searchResult.Update(e.ChangeItem, e.ChangeItem);
+				this.RefreshPanes();
+			};
+			this.searchResult.ItemSelected += delegate(object sender, ItemSelectedEventArgs e) { this.SelectItem(e.Item); };
+			this.grdErrorList.DoubleClick += delegate { this.SelectErrorItem(); };
+			this.grdErrorList.KeyDown += delegate(object sender, KeyEventArgs e)
+			{
+				if (e.KeyCode == Keys.Return)
+				{
+					this.SelectErrorItem();
+				}
+			};
 			this.explorer.ItemEnableChanged += delegate { this.RefreshPanes(); };
 			this.cmbNodes.SelectedIndexChanged += this.cmbNodes_SelectedIndexChanged;
 		}
@@ -128,10 +142,11 @@ namespace DalmeVik.Config.Tool
 			this.miModify = this.MenuItem(MenuID.Modify, "Edit.Modify", delegate { this.Modify(); });
 			this.miAddTagGroup = this.MenuItem(MenuID.AddTagGroup, "Edit.AddTagGroup", delegate { this.AddTagGroup(); });
 			this.miAddTag = this.MenuItem(MenuID.AddTag, "Edit.AddTag", delegate { this.AddTag(); });
+			this.miFind = this.MenuItem(MenuID.Find, "Edit.TagFind", delegate { this.Find(); });
 			ToolStripMenuItem edit = this.MenuItem("Edit", null);
 			edit.DropDownItems.AddRange(new ToolStripItem[] {
 				this.miEnable, new ToolStripSeparator(), this.miDelete, this.miRename, this.miModify,
-				new ToolStripSeparator(), this.miAddTagGroup, this.miAddTag });
+				new ToolStripSeparator(), this.miAddTagGroup, this.miAddTag, new ToolStripSeparator(), this.miFind });
 			edit.DropDownOpening += delegate { this.UpdateMenus(); };
 			this.menuStrip.Items.AddRange(new ToolStripItem[] { file, edit });
 			this.toolStrip.Items.AddRange(new ToolStripItem[] {
@@ -141,7 +156,8 @@ namespace DalmeVik.Config.Tool
 				new ToolStripSeparator(),
 				this.Button(ImageIndex.Delete, this.miDelete),
 				this.Button(ImageIndex.NewGroup, this.miAddTagGroup),
-				this.Button(ImageIndex.NewTag, this.miAddTag) });
+				this.Button(ImageIndex.NewTag, this.miAddTag),
+				this.Button(ImageIndex.TagFind, this.miFind) });
 
 			this.SetColumns(this.grdTagList, typeof(TagParamCol));
 			this.SetColumns(this.grdErrorList, typeof(ErrorListCol));
@@ -209,16 +225,45 @@ namespace DalmeVik.Config.Tool
 			this._Config = config;
 			this._FileName = fileName;
 			this.explorer.ShowTagConfiguration(config);
+			this.tvItemID.Nodes.Clear();
+			this.tvItemID.Nodes.Add(new ItemIDViewNode(config.RootItem));
+			this.searchResult.Clear();
 			this.UpdateTitle();
-			this.RefreshPanes();
+			try
+			{
+				ProgressReporter.Initialize(this.statusBar);
+				ProgressReporter.BeginProgress(this.GetStringResource("Verifying"), 100);
+				this.RefreshPanes();
+			}
+			finally
+			{
+				ProgressReporter.EndProgress();
+			}
+			this.tvItemID.ExpandAll();
 		}
 
 		/// <summary>
-		/// Brings every pane in line with the configuration after a change.
+		/// Verifies the configuration and brings every pane in line with it after a change.
 		/// </summary>
 		private void RefreshPanes()
 		{
+			if (this._Config != null)
+			{
+				this._Config.Verify();
+				this.ShowErrors(this._Config.GetErrors());
+				this.explorer.RootNode.Update();
+				((ItemNode)this.tvItemID.Nodes[0]).Update();
+			}
 			this.cmbNodes.StationExplorer = this.explorer;
+			this.ShowSelection();
+		}
+
+		/// <summary>
+		/// The tag list, the node list and the menus follow the selected node.
+		/// </summary>
+		private void ShowSelection()
+		{
+			this.cmbNodes.SelectedItem = this.explorer.SelectedNode;
 			this.ShowTagList();
 			this.UpdateMenus();
 		}
@@ -241,6 +286,65 @@ namespace DalmeVik.Config.Tool
 				row[(int)TagParamCol.Description] = tags[i].Description;
 				row.UserData = tags[i];
 			}
+		}
+
+		/// <summary>
+		/// The error list: where each error is and what it is.
+		/// </summary>
+		private void ShowErrors(TagConfigurationError[] errors)
+		{
+			this.grdErrorList.Rows.Count = this.grdErrorList.Rows.Fixed + errors.Length;
+			for (int i = 0; i < errors.Length; i++)
+			{
+				C1.Win.C1FlexGrid.Row row = this.grdErrorList.Rows[this.grdErrorList.Rows.Fixed + i];
+				row[(int)ErrorListCol.Location] = errors[i].Source.GetLocationString();
+				row[(int)ErrorListCol.Description] = errors[i].Message;
+				row.UserData = errors[i].Source;
+			}
+		}
+
+		/// <summary>
+		/// Selects the item's node in the explorer and moves there.
+		/// </summary>
+		private void SelectItem(ItemManager item)
+		{
+			ItemNode node = this.explorer.Find(item);
+			if (node != null)
+			{
+				this.explorer.SelectedNode = node;
+				this.explorer.View.Focus();
+			}
+		}
+
+		private void SelectErrorItem()
+		{
+			int row = this.grdErrorList.Row;
+			if (row >= this.grdErrorList.Rows.Fixed && row < this.grdErrorList.Rows.Count)
+			{
+				this.SelectItem(this.grdErrorList.Rows[row].UserData as ItemManager);
+			}
+		}
+
+		/// <summary>
+		/// Edit > Find: the tags under the selected node that match a pattern, on the search tab.
+		/// </summary>
+		private void Find()
+		{
+			ItemNode node = this.explorer.SelectedNode;
+			if (node == null)
+			{
+				return;
+			}
+			using (FindDialog dialog = new FindDialog())
+			{
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				this.searchResult.ShowItemList(dialog.Pattern, node.FindTag(dialog.Pattern));
+			}
+			this.tabControl.SelectedIndex = 1;
+			this.tabControl.ActivateTabPage(this.tabControl.TabPages[1]);
 		}
 
 		private void SetActivePane(IMenu pane)
@@ -308,15 +412,21 @@ namespace DalmeVik.Config.Tool
 			{
 				return;
 			}
+			ItemNode group = null;
 			try
 			{
-				node.AddTagGroup();
+				group = node.AddTagGroup();
 			}
 			catch (Exception e)
 			{
 				ExceptionMessage.Show(e, Program.ApplicationName);
 			}
 			this.RefreshPanes();
+			// The refresh may end the label edit the new group started with.
+			if (group != null && !group.IsEditing)
+			{
+				group.BeginEdit();
+			}
 		}
 
 		/// <summary>

@@ -234,10 +234,10 @@ namespace DalmeVik.Config.Tool
                 grdList.Rows.Count = grdList.Rows.Fixed + items.Length;
 
                 // 一覧に値を設定する
-                int index = grdList.Rows.Fixed - 1;
+                int index = 0;
                 foreach (DalmeVik.Config.Items.ItemManager item in items)
                 {
-                    C1.Win.C1FlexGrid.Row row = grdList.Rows[index + 1];
+                    C1.Win.C1FlexGrid.Row row = grdList.Rows[grdList.Rows.Fixed + index];
                     if (ShowItem(row, item))
                     {
                         index++;
@@ -312,10 +312,7 @@ namespace DalmeVik.Config.Tool
             }
 
             // イメージ インデックスがことなっているときはイメージを更新する
-            if (ImageResource.GetStationExplorerImageIndex(oldItem) != ImageResource.GetStationExplorerImageIndex(newItem))
-            {
-                ShowItem(row, newItem);
-            }
+            ShowItem(row, newItem);
         }
 
         /// <summary>

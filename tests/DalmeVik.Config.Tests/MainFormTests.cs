@@ -65,6 +65,14 @@ namespace DalmeVik.Config.Tests
 		}
 
 		/// <summary>
+		/// Raises the control's DoubleClick as a double-click on it does.
+		/// </summary>
+		public static void DoubleClick(Control control)
+		{
+			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>
 		/// The explorer node whose item-name path ends with the given one.
 		/// </summary>
 		public static StationExplorerNode Find(MainForm form, string path)

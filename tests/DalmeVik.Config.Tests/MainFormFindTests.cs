@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DalmeVik.Config.Items;
+using DalmeVik.Config.Tool;
+using Xunit;
+
+namespace DalmeVik.Config.Tests
+{
+	/// <summary>
+	/// Find, the error list and the OPC item-ID view of the main window.
+	/// </summary>
+	[Collection("Items")]
+	public class MainFormFindTests : IDisposable
+	{
+		private readonly MainForm form = Gui.Show();
+		private readonly StationExplorerNode machine;
+
+		public MainFormFindTests()
+		{
+			form.NewConfig();
+			machine = Gui.Find(form, "Station1/PLC1");
+			foreach (string name in new[] { "T1", "T2", "X1" })
+			{
+				Tag tag = (Tag)TagUtility.CreateInstance(DataType.UnsignedWord, false, machine.Tag, name);
+				tag.DeviceAddress = "D0100";
+				tag.DataCount = 1;
+				machine.AddItem(tag);
+			}
+		}
+
+		public void Dispose()
+		{
+			form.Config.Changed = false;
+			form.Dispose();
+		}
+
+		private static Func<Form, bool> Pattern(string pattern)
+		{
+			return f =>
+			{
+				FindDialog dialog = f as FindDialog;
+				if (dialog == null) return false;
+				dialog.txtPattern.Text = pattern;
+				dialog.btnOK.PerformClick();
+				if (dialog.DialogResult == DialogResult.None) dialog.btnCancel.PerformClick();
+				return true;
+			};
+		}
+
+		[Fact]
+		public void FindListsTheMatchingTagsAndARowLeadsToItsNode()
+		{
+			FlexGridEX grid = form.searchResult.Controls.OfType<FlexGridEX>().Single();
+			form.explorer.SelectedNode = machine;
+			Assert.Equal(2, Gui.Answering(form.miFind.PerformClick, Pattern("")).Count);
+			Assert.Equal(1, grid.Rows.Count);
+
+			Gui.Answering(form.miFind.PerformClick, Pattern("T*"));
+			Assert.Equal(1, form.tabControl.SelectedIndex);
+			Assert.Equal(new[] { "ST6000 Series.Station1.PLC1.T1", "ST6000 Series.Station1.PLC1.T2" }, new[] { grid[1, 0], grid[2, 0] });
+
+			// A modified tag stays reachable from its row, a renamed one shows its new place.
+			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T2");
+			Gui.Answering(form.miModify.PerformClick, f => { (f as TagDialog)?.btnOK.PerformClick(); return f is TagDialog; });
+			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T1");
+			form.explorer.View.Focus();
+			form.miRename.PerformClick();
+			form.explorer.View.Controls.OfType<TextBox>().Single().Text = "T9";
+			form.explorer.SelectedNode.EndEdit(false);
+			Assert.Equal("ST6000 Series.Station1.PLC1.T9", grid[1, 0]);
+
+			grid.Row = 2;
+			Gui.DoubleClick(grid);
+			Assert.Same(grid.Rows[2].UserData, form.explorer.SelectedNode.Tag);
+			Assert.Equal("T2", form.explorer.SelectedNode.Tag.Name);
+		}
+
+		[Fact]
+		public void OpenVerifiesAndAnErrorRowLeadsToItsItem()
+		{
+			StationExplorerNode sheet = Gui.Find(form, "PLC1/Conveyor");
+			SymbolTag missing = (SymbolTag)TagUtility.CreateInstance(DataType.Bit, true, sheet.Tag, "Missing");
+			missing.SymbolName = "Missing";
+			sheet.AddItem(missing);
+			string file = Path.Combine(Path.GetTempPath(), "dvfind-" + Guid.NewGuid().ToString("N") + ".xml");
+			form.SaveConfig(file);
+			form.OpenConfig(file);
+			File.Delete(file);
+			File.Delete(file + ".bak");
+
+			int row = Enumerable.Range(1, form.grdErrorList.Rows.Count - 1).Single(r => ((string)form.grdErrorList[r, 0]).EndsWith("Conveyor.Missing"));
+			form.grdErrorList.Row = row;
+			Gui.DoubleClick(form.grdErrorList);
+			Assert.Equal("Missing", form.explorer.SelectedNode.Tag.Name);
+			Assert.Equal(ItemVerificationResult.Error, form.explorer.SelectedNode.Tag.VerificationResult);
+			Assert.Equal((int)ImageIndex.DigitalTagNG, form.explorer.SelectedNode.ImageIndex);
+		}
+
+		[Fact]
+		public void ItemIdViewShowsTheEnabledTags()
+		{
+			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T2");
+			form.miEnable.PerformClick();
+			string[] ids = Gui.Names(form.tvItemID.Nodes).ToArray();
+			Assert.Contains(ids, id => id.EndsWith("/Station1/PLC1/T1"));
+			Assert.DoesNotContain(ids, id => id.EndsWith("/T2"));
+		}
+	}
+}
