@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Drawing;
@@ -44,7 +45,8 @@ namespace DalmeVik.Config.Tool
 		internal MenuStrip menuStrip = new MenuStrip();
 		internal ToolStrip toolStrip = new ToolStrip();
 		internal ToolStripMenuItem miNew, miOpen, miSave, miSaveAs, miExit;
-		internal ToolStripMenuItem miEnable, miDelete, miRename, miModify, miAddTagGroup, miAddTag, miFind;
+		internal ToolStripMenuItem miEnable, miDelete, miRename, miModify, miAddTagGroup, miAddTag, miFind, miNPXSymbolImport;
+		internal ToolStripMenuItem miOpcSettings, miOptions, miManual, miAbout;
 
 		public MainForm()
 		{
@@ -60,6 +62,7 @@ namespace DalmeVik.Config.Tool
 			this.explorer.AddTagMenuClick += delegate { this.AddTag(); };
 			this.explorer.AddTagGroupMenuClick += delegate { this.AddTagGroup(); };
 			this.explorer.FindTagMenuClick += delegate { this.Find(); };
+			this.explorer.NpxSymbolImportClick += delegate { this.ImportSymbols(); };
 			this.explorer.ItemNameChanged += delegate(object sender, ItemNameChangedEventArgs e)
 			{
 				this.searchResult.Update(e.ChangeItem, e.ChangeItem);
@@ -143,12 +146,22 @@ namespace DalmeVik.Config.Tool
 			this.miAddTagGroup = this.MenuItem(MenuID.AddTagGroup, "Edit.AddTagGroup", delegate { this.AddTagGroup(); });
 			this.miAddTag = this.MenuItem(MenuID.AddTag, "Edit.AddTag", delegate { this.AddTag(); });
 			this.miFind = this.MenuItem(MenuID.Find, "Edit.TagFind", delegate { this.Find(); });
+			this.miNPXSymbolImport = this.MenuItem(MenuID.NPXSymbolImport, "Edit.NPXSymbolImport", delegate { this.ImportSymbols(); });
+			this.miOpcSettings = this.MenuItem("Tool.OpcSettings", delegate { this.ShowDialog(new OpcConfigDialog()); });
+			this.miOptions = this.MenuItem("Tool.Options", delegate { this.ShowDialog(new OptionDialog()); });
+			this.miManual = this.MenuItem("Help.Manual", delegate { this.Run(() => Process.Start(ToolConfigurationInfo.ReferenceManualPath)); });
+			this.miAbout = this.MenuItem("Help.About", delegate { this.Run(AboutDialog.ShowDialog); });
 			ToolStripMenuItem edit = this.MenuItem("Edit", null);
 			edit.DropDownItems.AddRange(new ToolStripItem[] {
 				this.miEnable, new ToolStripSeparator(), this.miDelete, this.miRename, this.miModify,
-				new ToolStripSeparator(), this.miAddTagGroup, this.miAddTag, new ToolStripSeparator(), this.miFind });
+				new ToolStripSeparator(), this.miAddTagGroup, this.miAddTag, new ToolStripSeparator(), this.miFind,
+				new ToolStripSeparator(), this.miNPXSymbolImport });
 			edit.DropDownOpening += delegate { this.UpdateMenus(); };
-			this.menuStrip.Items.AddRange(new ToolStripItem[] { file, edit });
+			ToolStripMenuItem tool = this.MenuItem("Tool", null);
+			tool.DropDownItems.AddRange(new ToolStripItem[] { this.miOpcSettings, this.miOptions });
+			ToolStripMenuItem help = this.MenuItem("Help", null);
+			help.DropDownItems.AddRange(new ToolStripItem[] { this.miManual, new ToolStripSeparator(), this.miAbout });
+			this.menuStrip.Items.AddRange(new ToolStripItem[] { file, edit, tool, help });
 			this.toolStrip.Items.AddRange(new ToolStripItem[] {
 				this.Button(ImageIndex.New, this.miNew),
 				this.Button(ImageIndex.Open, this.miOpen),
@@ -157,7 +170,10 @@ namespace DalmeVik.Config.Tool
 				this.Button(ImageIndex.Delete, this.miDelete),
 				this.Button(ImageIndex.NewGroup, this.miAddTagGroup),
 				this.Button(ImageIndex.NewTag, this.miAddTag),
-				this.Button(ImageIndex.TagFind, this.miFind) });
+				this.Button(ImageIndex.TagFind, this.miFind),
+				new ToolStripSeparator(),
+				this.Button(ImageIndex.OPC, this.miOpcSettings),
+				this.Button(ImageIndex.Help, this.miManual) });
 
 			this.SetColumns(this.grdTagList, typeof(TagParamCol));
 			this.SetColumns(this.grdErrorList, typeof(ErrorListCol));
@@ -345,6 +361,66 @@ namespace DalmeVik.Config.Tool
 			}
 			this.tabControl.SelectedIndex = 1;
 			this.tabControl.ActivateTabPage(this.tabControl.TabPages[1]);
+		}
+
+		/// <summary>
+		/// Edit > NPX Symbol Import: the chosen NPX items imported under the selected item; those
+		/// that could not be are listed afterwards.
+		/// </summary>
+		private void ImportSymbols()
+		{
+			ItemNode node = this.explorer.SelectedNode;
+			if (node == null)
+			{
+				return;
+			}
+			List<ImportErrorInfo> errors = new List<ImportErrorInfo>();
+			using (NPXImportDialog dialog = new NPXImportDialog())
+			{
+				dialog.TargetItem = node.Tag;
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+				{
+					return;
+				}
+				foreach (ItemManager item in dialog.SelectedItems)
+				{
+					errors.AddRange(node.Tag.Import(item));
+				}
+			}
+			this.RefreshPanes();
+			if (errors.Count > 0)
+			{
+				using (NPXImportErrorDialog dialog = new NPXImportErrorDialog())
+				{
+					dialog.ShowDialog(this, errors.ToArray());
+				}
+			}
+		}
+
+		/// <summary>
+		/// A dialog that loads and saves its own settings.
+		/// </summary>
+		private void ShowDialog(Form dialog)
+		{
+			using (dialog)
+			{
+				dialog.ShowDialog(this);
+			}
+		}
+
+		/// <summary>
+		/// Runs a Help command; a failure is shown.
+		/// </summary>
+		private void Run(Action action)
+		{
+			try
+			{
+				action();
+			}
+			catch (Exception e)
+			{
+				ExceptionMessage.Show(e, Program.ApplicationName);
+			}
 		}
 
 		private void SetActivePane(IMenu pane)

@@ -91,7 +91,7 @@ namespace DalmeVik.Config.Tool
                 this.grdImportError.Redraw = false;
 
                 // エラー情報設定
-                int rowIndex = this.grdImportError.Rows.Count - this.grdImportError.Rows.Fixed;
+                int rowIndex = 0;
                 // The count is sized for every entry up front and trimmed after the loop to the
                 // rows actually written. For example, 5 entries with 2 skipped leave Fixed + 3
                 // rows.
@@ -110,7 +110,7 @@ namespace DalmeVik.Config.Tool
                     }
 
                     // rowIndex advances only for written rows, so skipped entries leave no gaps.
-                    C1.Win.C1FlexGrid.Row row = this.grdImportError.Rows[rowIndex + 1];                    
+                    C1.Win.C1FlexGrid.Row row = this.grdImportError.Rows[this.grdImportError.Rows.Fixed + rowIndex];                    
                     Node node = errorItem.GetNode();
                     Machine machine = errorItem.GetMachine();
                     // A machine name takes precedence over the node name. With neither, the cell

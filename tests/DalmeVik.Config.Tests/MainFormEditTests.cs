@@ -37,15 +37,14 @@ namespace DalmeVik.Config.Tests
 			return (StationExplorerNode)machine.AddItem(tag);
 		}
 
-		private static Func<Form, bool> Dialog(Action<TagDialog> fill)
+		private static Action<Form> Dialog(Action<TagDialog> fill)
 		{
 			return f =>
 			{
 				TagDialog dialog = f as TagDialog;
-				if (dialog == null) return false;
+				if (dialog == null) return;
 				fill(dialog);
 				dialog.btnOK.PerformClick();
-				return true;
 			};
 		}
 

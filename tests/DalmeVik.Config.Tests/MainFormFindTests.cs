@@ -36,16 +36,14 @@ namespace DalmeVik.Config.Tests
 			form.Dispose();
 		}
 
-		private static Func<Form, bool> Pattern(string pattern)
+		private static Action<Form> Pattern(string pattern)
 		{
 			return f =>
 			{
 				FindDialog dialog = f as FindDialog;
-				if (dialog == null) return false;
+				if (dialog == null) return;
 				dialog.txtPattern.Text = pattern;
 				dialog.btnOK.PerformClick();
-				if (dialog.DialogResult == DialogResult.None) dialog.btnCancel.PerformClick();
-				return true;
 			};
 		}
 
@@ -63,7 +61,7 @@ namespace DalmeVik.Config.Tests
 
 			// A modified tag stays reachable from its row, a renamed one shows its new place.
 			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T2");
-			Gui.Answering(form.miModify.PerformClick, f => { (f as TagDialog)?.btnOK.PerformClick(); return f is TagDialog; });
+			Gui.Answering(form.miModify.PerformClick, f => (f as TagDialog)?.btnOK.PerformClick());
 			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T1");
 			form.explorer.View.Focus();
 			form.miRename.PerformClick();

@@ -24,10 +24,10 @@ namespace DalmeVik.Config.Tests
 		}
 
 		/// <summary>
-		/// Runs the action; each modal window it opens is handed to answer, or closed when answer
-		/// declines it. Returns the windows' texts.
+		/// Runs the action; each modal window it opens is handed to answer, then closed unless the
+		/// answer gave it a result. Returns the windows' texts.
 		/// </summary>
-		public static List<string> Answering(Action action, Func<Form, bool> answer = null)
+		public static List<string> Answering(Action action, Action<Form> answer = null)
 		{
 			List<string> seen = new List<string>();
 			HashSet<Form> handled = new HashSet<Form>();
@@ -36,13 +36,24 @@ namespace DalmeVik.Config.Tests
 				timer.Interval = 100;
 				timer.Tick += delegate
 				{
-					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && handled.Add(f)).ToArray())
+					// The topmost window only: a window opened over another is answered first.
+					Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+					if (form != null && handled.Add(form))
 					{
 						seen.Add(form.Text + ": " + string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
 						// Answered from the window's own loop, where the timer can tick again for a
 						// window the answer opens.
-						Form modal = form;
-						modal.BeginInvoke((Action)delegate { if (answer == null || !answer(modal)) modal.Close(); });
+						form.BeginInvoke((Action)delegate
+						{
+							try
+							{
+								answer?.Invoke(form);
+							}
+							finally
+							{
+								if (form.DialogResult == DialogResult.None) form.Close();
+							}
+						});
 					}
 				};
 				timer.Start();
@@ -54,14 +65,9 @@ namespace DalmeVik.Config.Tests
 		/// <summary>
 		/// An answer that clicks the button with the given text.
 		/// </summary>
-		public static Func<Form, bool> Click(string text)
+		public static Action<Form> Click(string text)
 		{
-			return form =>
-			{
-				Button button = form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == text);
-				if (button != null) button.PerformClick();
-				return button != null;
-			};
+			return form => form.Controls.OfType<Button>().FirstOrDefault(b => b.Text == text)?.PerformClick();
 		}
 
 		/// <summary>
