@@ -18,7 +18,7 @@ out=tests/DalmeVik.Config.Tests/bin/Release/net48
 export MONO_IOMAP=all
 export PROEASY_NPX="$PWD/stubs/ProEasy/sample.npx"
 set +e
-xvfb-run -a mono "$runner" "$out/DalmeVik.Config.Tests.dll" -noshadow -xml "$out/results.xml"
+xvfb-run -a mono "$runner" "$out/DalmeVik.Config.Tests.dll" -noshadow -parallel none -xml "$out/results.xml"
 rc=$?
 set -e
 if [ -f "$out/results.xml" ]; then
