@@ -25,18 +25,30 @@ namespace DalmeVik.Config.Items
 		
 		}
 
+		/// <summary>
+		/// The folder of the user's files: UserDefaultValue.xml here and OpcConfig.xml.
+		/// </summary>
+		internal static string UserDataDirectory
+		{
+			get
+			{
+				string dir = AppDomain.CurrentDomain.BaseDirectory;
+				// When the program runs from drive C:, the user copy is kept under the all-users
+				// profile rather than beside the executable; on other drives it stays in the base
+				// directory.
+				return (dir.ToUpper().Substring(0, 2) == "C:" ?
+					Environment.GetEnvironmentVariable("ALLUSERSPROFILE") + @"\Peltetro\OPC Server for Pro-Server EX\" : dir);
+			}
+		}
+
 		DefaultParameter()
 		{
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
 
 			string defaultparamFile = dir + DEFAULTVALUE_FILE;
 
-			// When the program runs from drive C:, the user copy is kept under the all-users
-			// profile rather than beside the executable; on other drives it stays in the base
-			// directory. Save must use the same rule.
-			dir = (dir.ToUpper().Substring(0, 2) == "C:" ?
-				Environment.GetEnvironmentVariable("ALLUSERSPROFILE") + @"\Peltetro\OPC Server for Pro-Server EX\" : dir);
-			string userDefaultparamFile = dir + USER_DEFAULTVALUE_FILE;
+			// Save uses the same folder.
+			string userDefaultparamFile = UserDataDirectory + USER_DEFAULTVALUE_FILE;
 
 
 			dv.DefaultValues def = null;
@@ -97,10 +109,7 @@ namespace DalmeVik.Config.Items
 
 		public static void Save()
 		{
-			string dir = AppDomain.CurrentDomain.BaseDirectory;
-			dir = (dir.ToUpper().Substring(0, 2) == "C:" ?
-				Environment.GetEnvironmentVariable("ALLUSERSPROFILE") + @"\Peltetro\OPC Server for Pro-Server EX\" : dir);
-			string userDefaultparamFile = dir + USER_DEFAULTVALUE_FILE;
+			string userDefaultparamFile = UserDataDirectory + USER_DEFAULTVALUE_FILE;
 
 			Instance.Save(userDefaultparamFile);
 		}

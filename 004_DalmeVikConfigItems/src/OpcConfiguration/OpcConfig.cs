@@ -28,16 +28,13 @@ namespace DalmeVik.Config.OpcConfiguration
 		};
 
 		/// <summary>
-		/// The same folder rule as DefaultParameter uses for UserDefaultValue.xml.
+		/// The same folder as DefaultParameter uses for UserDefaultValue.xml.
 		/// </summary>
 		static string FileName
 		{
 			get
 			{
-				string dir = AppDomain.CurrentDomain.BaseDirectory;
-				dir = (dir.ToUpper().Substring(0, 2) == "C:" ?
-					Environment.GetEnvironmentVariable("ALLUSERSPROFILE") + @"\Peltetro\OPC Server for Pro-Server EX\" : dir);
-				return dir + OPCCONFIG_FILE;
+				return DefaultParameter.UserDataDirectory + OPCCONFIG_FILE;
 			}
 		}
 
