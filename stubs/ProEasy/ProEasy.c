@@ -116,6 +116,23 @@ static void copy(char *to, size_t size, const char *from)
 	snprintf(to, size, "%s", from ? from : "");
 }
 
+static int findNode(const char *name)
+{
+	for (int i = 0; i < nodeCount; i++)
+		if (!strcmp(nodes[i].name, name))
+			return i;
+	return -1;
+}
+
+/* The machine of a node index by name, or -1. */
+static int machineOf(int node, const char *name)
+{
+	for (int i = 0; i < machineCount; i++)
+		if (machines[i].node == node && !strcmp(machines[i].name, name))
+			return i;
+	return -1;
+}
+
 /* Reads the project named by PROEASY_NPX once; later calls answer from memory. */
 static int load(void)
 {
@@ -147,8 +164,7 @@ static int load(void)
 			d->local = atoi(f[3]);
 			d->ip = inet_addr(f[4]);
 		} else if (!strcmp(f[0], "machine") && n >= 5 && machineCount < 256) {
-			for (i = 0; i < nodeCount && strcmp(nodes[i].name, f[1]); i++);
-			if (i == nodeCount)
+			if ((i = findNode(f[1])) < 0)
 				continue;
 			Machine *m = &machines[machineCount++];
 			m->node = i;
@@ -156,8 +172,7 @@ static int load(void)
 			copy(m->dll, 66, f[3]);
 			copy(m->driver, 514, f[4]);
 		} else if ((!strcmp(f[0], "sheet") || !strcmp(f[0], "symbol")) && n >= 5) {
-			for (i = 0; i < machineCount && (strcmp(nodes[machines[i].node].name, f[1]) || strcmp(machines[i].name, f[2])); i++);
-			if (i == machineCount)
+			if ((i = machineOf(findNode(f[1]), f[2])) < 0)
 				continue;
 			if (f[0][1] == 'h' && sheetCount < 256) {
 				sheets[sheetCount].machine = i;
@@ -182,26 +197,22 @@ static int load(void)
 	return 0;
 }
 
-static int findNode(const char *name)
+/* Loads the project and finds a node by name; returns a negative error code, missing when the node is unknown. */
+static int loadNode(const char *name, int missing)
 {
-	for (int i = 0; i < nodeCount; i++)
-		if (!strcmp(nodes[i].name, name))
-			return i;
-	return -1;
+	int n = load();
+	if (n)
+		return n;
+	return (n = findNode(name)) < 0 ? missing : n;
 }
 
 /* Finds the machine of a node and machine name; returns a negative error code when either is unknown. */
 static int findMachine(const char *node, const char *machine, int noNode)
 {
-	int n = load(), i;
-	if (n)
+	int n = loadNode(node, noNode);
+	if (n < 0)
 		return n;
-	if ((n = findNode(node)) < 0)
-		return noNode;
-	for (i = 0; i < machineCount; i++)
-		if (machines[i].node == n && !strcmp(machines[i].name, machine))
-			return i;
-	return ERR_NO_MACHINE;
+	return (n = machineOf(n, machine)) < 0 ? ERR_NO_MACHINE : n;
 }
 
 /* Splits "node.machine" as the name parser does. */
@@ -344,9 +355,9 @@ int NPX_GetNodeInfoFromIndex(uint32_t index, int max, NPX_NodeInformation *infos
 
 int NPX_GetNodeInfoFromNodeName(const char *name, NPX_NodeInformation *info)
 {
-	int r = load(), n = findNode(name);
-	if (r || n < 0)
-		return r ? r : ERR_NODE_INFO;
+	int n = loadNode(name, ERR_NODE_INFO);
+	if (n < 0)
+		return n;
 	fillNode(info, n);
 	return 0;
 }
@@ -360,10 +371,10 @@ static void fillMachine(NPX_MachineInformation *info, int m)
 
 int NPX_GetMachineInfoFromIndex(const char *node, uint32_t index, int max, NPX_MachineInformation *infos, int *got)
 {
-	int r = load(), n = findNode(node), seen = 0;
+	int n = loadNode(node, ERR_NODE_INFO), seen = 0;
 	*got = 0;
-	if (r || n < 0)
-		return r ? r : ERR_NODE_INFO;
+	if (n < 0)
+		return n;
 	for (int i = 0; i < machineCount && *got < max; i++)
 		if (machines[i].node == n && seen++ >= (int)index)
 			fillMachine(&infos[(*got)++], i);
