@@ -14,7 +14,6 @@ namespace DalmeVik.Config.Tool
 	public class TagDialog : Form
 	{
 		private Tag _Tag;
-		private TagParameter _Params;
 		private bool _IsSymbol;
 
 		internal TextBox txtAddress = new TextBox();
@@ -93,17 +92,11 @@ namespace DalmeVik.Config.Tool
 			this.txtDescription.Text = this._Tag.Description;
 			this.cmbDataType.Enabled = !this._IsSymbol;
 			this.udDataCount.Enabled = !this._IsSymbol;
-			this.ShowParameter((TagParameter)this._Tag.TagParameter.Clone());
+			this.grdParams.ShowDetailsParameter((TagParameter)this._Tag.TagParameter.Clone());
 			this.cmbDataType.SelectedIndexChanged += delegate
 			{
-				this.ShowParameter((TagParameter)DefaultParameter.GetDefaultParameter((DataType)this.cmbDataType.SelectedItem).Clone());
+				this.grdParams.ShowDetailsParameter((TagParameter)DefaultParameter.GetDefaultParameter((DataType)this.cmbDataType.SelectedItem).Clone());
 			};
-		}
-
-		private void ShowParameter(TagParameter p)
-		{
-			this._Params = p;
-			this.grdParams.ShowDetailsParameter(p);
 		}
 
 		/// <summary>
@@ -125,8 +118,17 @@ namespace DalmeVik.Config.Tool
 				address = info.DeviceAddress;
 				count = info.DataCount;
 			}
-			this._Params.Verify();
+			TagParameter param = this.grdParams.TagParameter;
 			Tag tag = (Tag)TagUtility.CreateInstance(dataType, this._IsSymbol, this._Tag.ParentItem, name);
+			// CopyTo verifies the parameter first; one of another type is only verified.
+			if (tag.TagParameter.GetType() == param.GetType())
+			{
+				param.CopyTo(tag.TagParameter);
+			}
+			else
+			{
+				param.Verify();
+			}
 			if (this._IsSymbol)
 			{
 				((SymbolTag)tag).SymbolName = name;
@@ -135,10 +137,6 @@ namespace DalmeVik.Config.Tool
 			tag.DataCount = count;
 			tag.Description = this.txtDescription.Text;
 			tag.Enable = this._Tag.Enable;
-			if (tag.TagParameter.GetType() == this._Params.GetType())
-			{
-				this._Params.CopyTo(tag.TagParameter);
-			}
 			return tag;
 		}
 
