@@ -21,5 +21,13 @@ namespace DalmeVik.Config.Tool
             }
             return null;
         }
+
+        /// <summary>
+        /// The UserData of the cursor row, or null when the cursor is on a fixed row or past the data rows.
+        /// </summary>
+        public object CursorUserData
+        {
+            get { return Row >= Rows.Fixed && Row < Rows.Count ? Rows[Row].UserData : null; }
+        }
     }
 }

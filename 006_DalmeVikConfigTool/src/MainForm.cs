@@ -334,11 +334,7 @@ namespace DalmeVik.Config.Tool
 
 		private void SelectErrorItem()
 		{
-			int row = this.grdErrorList.Row;
-			if (row >= this.grdErrorList.Rows.Fixed && row < this.grdErrorList.Rows.Count)
-			{
-				this.SelectItem(this.grdErrorList.Rows[row].UserData as ItemManager);
-			}
+			this.SelectItem(this.grdErrorList.CursorUserData as ItemManager);
 		}
 
 		/// <summary>

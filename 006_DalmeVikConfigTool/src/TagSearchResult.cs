@@ -172,17 +172,9 @@ namespace DalmeVik.Config.Tool
         /// </summary>
         void OnItemSelected()
         {
-            // The cursor row can be a fixed header row or lie past the data rows, so only rows in
-            // [Fixed, Count) can raise the event.
-            int row = grdList.Row;
-            if (row < grdList.Rows.Fixed || row >= grdList.Rows.Count)
-            {
-                return;
-            }
-
             // Rows without an ItemManager in UserData are ignored rather than raising the event
             // with a null item.
-            DalmeVik.Config.Items.ItemManager item = grdList.Rows[row].UserData as DalmeVik.Config.Items.ItemManager;
+            DalmeVik.Config.Items.ItemManager item = grdList.CursorUserData as DalmeVik.Config.Items.ItemManager;
             if (item == null)
             {
                 return;
