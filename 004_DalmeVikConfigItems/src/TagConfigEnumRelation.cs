@@ -1,5 +1,6 @@
 using DalmeVik.Config.Schemas;
 using STC = DalmeVik.Config.Schemas.TagConfig;
+using dv = DalmeVik.Config.Schemas.DefaultValue;
 
 namespace DalmeVik.Config.Items
 {
@@ -113,6 +114,44 @@ namespace DalmeVik.Config.Items
       enumRelationInfo.Add(STC.eStringSimulation.CSV , SimulationType.CSV) ;
       table.Add(typeof(STC.eStringSimulation) , enumRelationInfo) ;
 
+      // The enums of the default-value file are separate types, so they sit in the same table.
+      enumRelationInfo = new EnumRelationInfo();
+      enumRelationInfo.Add(dv.eSignalCondition.NONE, SignalConditionType.None);
+      enumRelationInfo.Add(dv.eSignalCondition.BINARY8BIT, SignalConditionType.Binary8Bit);
+      enumRelationInfo.Add(dv.eSignalCondition.BINARY12BIT, SignalConditionType.Binary12Bit);
+      enumRelationInfo.Add(dv.eSignalCondition.BINARY13BIT, SignalConditionType.Binary13Bit);
+      enumRelationInfo.Add(dv.eSignalCondition.BINARY15BIT, SignalConditionType.Binary15Bit);
+      enumRelationInfo.Add(dv.eSignalCondition.LINEAR, SignalConditionType.Linear);
+      enumRelationInfo.Add(dv.eSignalCondition.SQRT, SignalConditionType.SQRT);
+      enumRelationInfo.Add(dv.eSignalCondition.BCD3, SignalConditionType.BCD3);
+      enumRelationInfo.Add(dv.eSignalCondition.BCD4, SignalConditionType.BCD4);
+      enumRelationInfo.Add(dv.eSignalCondition.BCD, SignalConditionType.BCD);
+      table.Add(typeof(dv.eSignalCondition), enumRelationInfo);
+
+      enumRelationInfo = new EnumRelationInfo();
+      enumRelationInfo.Add(dv.eInverse.FALSE, false);
+      enumRelationInfo.Add(dv.eInverse.TRUE, true);
+      table.Add(typeof(dv.eInverse), enumRelationInfo);
+
+      enumRelationInfo = new EnumRelationInfo();
+      enumRelationInfo.Add(dv.eAnalogSimulation.NONE, SimulationType.None);
+      enumRelationInfo.Add(dv.eAnalogSimulation.INCREMENT, SimulationType.Increment);
+      enumRelationInfo.Add(dv.eAnalogSimulation.RANDOM, SimulationType.Random);
+      enumRelationInfo.Add(dv.eAnalogSimulation.SIN, SimulationType.SIN);
+      enumRelationInfo.Add(dv.eAnalogSimulation.COS, SimulationType.COS);
+      enumRelationInfo.Add(dv.eAnalogSimulation.CSV, SimulationType.CSV);
+      table.Add(typeof(dv.eAnalogSimulation), enumRelationInfo);
+
+      enumRelationInfo = new EnumRelationInfo();
+      enumRelationInfo.Add(dv.eDigitalSimulation.NONE, SimulationType.None);
+      enumRelationInfo.Add(dv.eDigitalSimulation.CSV, SimulationType.CSV);
+      table.Add(typeof(dv.eDigitalSimulation), enumRelationInfo);
+
+      enumRelationInfo = new EnumRelationInfo();
+      enumRelationInfo.Add(dv.eStringSimulation.NONE, SimulationType.None);
+      enumRelationInfo.Add(dv.eStringSimulation.CSV, SimulationType.CSV);
+      table.Add(typeof(dv.eStringSimulation), enumRelationInfo);
+
       return table;
     }
 
@@ -208,12 +247,12 @@ namespace DalmeVik.Config.Items
     /// Works for any boxed schema enum whose type was registered in CreateEnumRelations; an
     /// unregistered type throws KeyNotFoundException.
     /// </summary>
-    private static object ToToolEnum(object schemaEnum) 
+    internal static object ToToolEnum(object schemaEnum) 
     {
       return Instance.EnumRelations[schemaEnum.GetType()].ToToolEnum(schemaEnum);
     }
 
-    private static object ToSchemaEnum(System.Type schemEnumType , object toolEnum) 
+    internal static object ToSchemaEnum(System.Type schemEnumType , object toolEnum) 
     {
       return Instance.EnumRelations[schemEnumType].ToSchemaEnum(toolEnum);
     }
