@@ -133,7 +133,7 @@ static int machineOf(int node, const char *name)
 	return -1;
 }
 
-/* Reads the project named by PROEASY_NPX once; later calls answer from memory. */
+/* Reads the project named by PROEASY_NPX once; later calls answer from memory until EasyInit. */
 static int load(void)
 {
 	const char *path = getenv("PROEASY_NPX");
@@ -288,8 +288,13 @@ static void fillSymbol(NPX_SymbolInformation *info, int machine, int s)
 	copy(info->DeviceAddress, 257, s >= 0 ? symbols[s].dev : "");
 }
 
+/* Reads the project file anew, as a new session of the server would. */
 int EasyInit(void)
 {
+	while (symbolCount)
+		free(symbols[--symbolCount].comment);
+	nodeCount = machineCount = sheetCount = loaded = 0;
+	memset(&npx, 0, sizeof npx);
 	return load();
 }
 

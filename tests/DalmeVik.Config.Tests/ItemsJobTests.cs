@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using DalmeVik.Config.Items;
@@ -118,32 +117,24 @@ namespace DalmeVik.Config.Tests
 			Assert.Throws<DalmeVikXmlSchemaValidationException>(() => TagConfig.Load(file));
 		}
 
-		/// <summary>
-		/// The stand-in reads its project once a process, so a second run of this test reads an
-		/// empty project.
-		/// </summary>
 		[Fact]
 		public void SavingAnEmptyProjectIsRefused()
 		{
 			string file = Path.Combine(_Temp, "empty.xml");
-			if (NPXInformation.GetNPXInfo().IsEmpty)
+			string npx = Path.Combine(_Temp, "empty.npx");
+			string sample = Environment.GetEnvironmentVariable("PROEASY_NPX");
+			File.WriteAllText(npx, "# no project\n");
+			try
 			{
+				Environment.SetEnvironmentVariable("PROEASY_NPX", npx);
+				ProEasyAPI.Initialize();
 				Assert.Throws<EmptyNPXSaveExcepotion>(() => new TagConfig().Save(file));
 				Assert.False(File.Exists(file));
-				return;
 			}
-			string npx = Path.Combine(_Temp, "empty.npx");
-			File.WriteAllText(npx, "# no project\n");
-			ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" \"{1}\" -noshadow -method {2}.{3}",
-				Environment.GetCommandLineArgs()[0], typeof(ItemsJobTests).Assembly.Location, typeof(ItemsJobTests).FullName, nameof(SavingAnEmptyProjectIsRefused)));
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			start.EnvironmentVariables["PROEASY_NPX"] = npx;
-			using (Process run = Process.Start(start))
+			finally
 			{
-				string output = run.StandardOutput.ReadToEnd();
-				run.WaitForExit();
-				Assert.True(run.ExitCode == 0 && output.Contains("Total: 1, Errors: 0, Failed: 0"), output);
+				Environment.SetEnvironmentVariable("PROEASY_NPX", sample);
+				ProEasyAPI.Initialize();
 			}
 		}
 
