@@ -20,8 +20,9 @@ namespace DalmeVik.Config.Items
 			this.DataCount = symbolInfo.DataCount;
 			// The comment is trimmed to TagUtility.MaxDescriptionLength. For example, a limit of
 			// 64 with a 100-character comment keeps the first 64 characters.
-			int np = System.Math.Min( ( symbolInfo.Comment ?? "" ).Length, TagUtility.MaxDescriptionLength );
-			this.Description = ( symbolInfo.Comment ?? "" ).Substring( 0, np );
+			string comment = symbolInfo.Comment ?? "";
+			int np = System.Math.Min( comment.Length, TagUtility.MaxDescriptionLength );
+			this.Description = comment.Substring( 0, np );
 		}
 
 		internal SymbolTagGroup( ItemManager parentItem, DalmeVik.Config.Schemas.TagConfig.tLevel1SymbolTagGroup tTagGroup )
