@@ -719,6 +719,14 @@ namespace DalmeVik.Config.Items
       }
     }
 
+    /// <summary>
+    /// The names in their order, as a list shows them; a copy.
+    /// </summary>
+    public String[] Names
+    {
+      get { return _Names.ToArray(); }
+    }
+
     public bool Contains(Object value)
     {
       return IndexOf(value) >= 0;

@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using DalmeVik.Config.Items;
-using DalmeVik.Config.OpcConfiguration;
 
 namespace DalmeVik.Config.Tool
 {
@@ -84,7 +82,6 @@ namespace DalmeVik.Config.Tool
         {
             base.OnBeforeEdit(e);
             string name = (string)Rows[e.Row].UserData;
-            object value = _TagParameter.GetValue(name);
             ValidValue valid = _TagParameter.GetValidValue(name);
             string list = null;
             if (valid is ValidBoolValue)
@@ -93,19 +90,9 @@ namespace DalmeVik.Config.Tool
             }
             else if (valid is ValidEnumValue)
             {
-                // The candidates are the members of the enum, or the server's scan cycles for a
-                // scan cycle number.
-                ValidEnumValue validEnum = (ValidEnumValue)valid;
-                Array values = value is Enum ? Enum.GetValues(value.GetType()) : Array.ConvertAll(OpcConfig.CurrentConfig.ScanCycles, cycle => (object)cycle.Number);
-                List<string> names = new List<string>();
-                foreach (object member in values)
-                {
-                    if (validEnum.Contains(member))
-                    {
-                        names.Add(validEnum.ToName(member));
-                    }
-                }
-                list = string.Join("|", names.ToArray());
+                // The names of the rule in their order; for a scan cycle number they are the
+                // server's scan cycles.
+                list = string.Join("|", ((ValidEnumValue)valid).Names);
             }
             Cols[e.Col].ComboList = list;
         }
