@@ -14,11 +14,14 @@ namespace DalmeVik.Config.Tests
 		public int Count;
 	}
 
-	public class ConfigTests : IDisposable
+	/// <summary>
+	/// A test class with a new temporary folder for each test, deleted after it.
+	/// </summary>
+	public abstract class TempFolderTests : IDisposable
 	{
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "dvcfg-" + Guid.NewGuid().ToString("N"));
+		protected readonly string dir = Path.Combine(Path.GetTempPath(), "dvtest-" + Guid.NewGuid().ToString("N"));
 
-		public ConfigTests()
+		protected TempFolderTests()
 		{
 			Directory.CreateDirectory(dir);
 		}
@@ -27,7 +30,10 @@ namespace DalmeVik.Config.Tests
 		{
 			Directory.Delete(dir, true);
 		}
+	}
 
+	public class ConfigTests : TempFolderTests
+	{
 		private string Write(string name, string text)
 		{
 			string path = Path.Combine(dir, name);

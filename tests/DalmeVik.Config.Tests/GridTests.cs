@@ -15,11 +15,6 @@ namespace DalmeVik.Config.Tests
 	[Collection("Items")]
 	public class GridTests
 	{
-		private static void Raise(Control control, string method, EventArgs e)
-		{
-			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
-		}
-
 		[Fact]
 		public void SearchResultListsFindsRemovesAndSelectsItems()
 		{
@@ -38,10 +33,10 @@ namespace DalmeVik.Config.Tests
 
 			// A double-click or Return on the grid selects the item of the cursor row.
 			grid.Row = 2;
-			Raise(grid, "OnDoubleClick", EventArgs.Empty);
+			Gui.Raise(grid, "OnDoubleClick", EventArgs.Empty);
 			Assert.Same(items[1], selected);
 			grid.Row = 1;
-			Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Return));
+			Gui.Raise(grid, "OnKeyDown", new KeyEventArgs(Keys.Return));
 			Assert.Same(items[0], selected);
 
 			result.Remove(new ItemManager[] { items[0] });

@@ -15,26 +15,11 @@ namespace DalmeVik.Config.Tests
 	/// PLC1 with the sheets Conveyor, Alarms and Common, PLC2), Panel2 (AGP) and Panel3 (ProServer).
 	/// </summary>
 	[Collection("Items")]
-	public class ItemsJobTests : IDisposable
+	public class ItemsJobTests : TempFolderTests
 	{
-		private readonly string _Temp = Path.Combine(Path.GetTempPath(), "items-" + Guid.NewGuid().ToString("N"));
-		private static readonly string UserDefaults = Path.Combine(ItemsFixture.BaseDir, "UserDefaultValue.xml");
-
-		public ItemsJobTests()
-		{
-			Directory.CreateDirectory(_Temp);
-		}
-
-		public void Dispose()
-		{
-			Directory.Delete(_Temp, true);
-		}
-
 		private static Tag AddTag(ItemManager parent, DataType type, string name)
 		{
-			Tag tag = (Tag)TagUtility.CreateInstance(type, false, parent, name);
-			tag.DeviceAddress = "D0100";
-			tag.DataCount = 1;
+			Tag tag = ItemsFixture.DeviceTag(parent, type, name);
 			parent.Add(tag);
 			return tag;
 		}
@@ -80,7 +65,7 @@ namespace DalmeVik.Config.Tests
 			Assert.Equal(NodeType.ProServerEX, ItemsFixture.GetMachine(config, "Panel3.LOCAL").Node.NodeType);
 
 			Assert.Equal(NPXVerificationResult.Equal, config.NPXInfo.CompareTo(NPXInformation.GetNPXInfo()));
-			string file = Path.Combine(_Temp, "old.xml");
+			string file = Path.Combine(dir, "old.xml");
 			string format = "<TagConfiguration xmlns='" + TagConfig.XML_NS_TAGCONFIG + "'><NPXInformation BaseFileName='{0}' BuiledNumber='{1}' /></TagConfiguration>";
 			File.WriteAllText(file, string.Format(format, @"C:\PROJECTS\PackingLine.npx", 1041));
 			Assert.Equal(NPXVerificationResult.BuildNumberNotEqual, TagConfig.Load(file).NPXInfo.CompareTo(config.NPXInfo));
@@ -104,7 +89,7 @@ namespace DalmeVik.Config.Tests
 			AddTag(line, DataType.String, "Text");
 			line.Add(NewGroup(line, "Sub", DataType.HEXDWord, 1, 2));
 
-			string file = Path.Combine(_Temp, "line.xml");
+			string file = Path.Combine(dir, "line.xml");
 			config.Save(file);
 			config.Save(file);
 			Assert.True(File.Exists(file + ".bak"));
@@ -120,8 +105,8 @@ namespace DalmeVik.Config.Tests
 		[Fact]
 		public void SavingAnEmptyProjectIsRefused()
 		{
-			string file = Path.Combine(_Temp, "empty.xml");
-			string npx = Path.Combine(_Temp, "empty.npx");
+			string file = Path.Combine(dir, "empty.xml");
+			string npx = Path.Combine(dir, "empty.npx");
 			string sample = Environment.GetEnvironmentVariable("PROEASY_NPX");
 			File.WriteAllText(npx, "# no project\n");
 			try
@@ -311,7 +296,7 @@ namespace DalmeVik.Config.Tests
 			{
 				DefaultParameter.ChangesScanCycle(table);
 				Assert.Equal(3, DefaultParameter.GetDefaultParameter(DataType.Bit).ScanCycle);
-				dv.DefaultValues saved = (dv.DefaultValues)ConfigSerializer.Deserialize(typeof(dv.DefaultValues), UserDefaults);
+				dv.DefaultValues saved = (dv.DefaultValues)ConfigSerializer.Deserialize(typeof(dv.DefaultValues), ItemsFixture.UserDefaultsFile);
 				Assert.Equal(3, saved.Bit.ScanCycle);
 				Assert.Equal(3, saved.Double.ScanCycle);
 			}
@@ -320,8 +305,7 @@ namespace DalmeVik.Config.Tests
 				ChangedScanCycleValueTable back = new ChangedScanCycleValueTable();
 				back.Add(3, 1);
 				DefaultParameter.ChangesScanCycle(back);
-				File.Delete(UserDefaults);
-				File.Delete(UserDefaults + ".bak");
+				ItemsFixture.DeleteWithBackup(ItemsFixture.UserDefaultsFile);
 			}
 		}
 
@@ -337,7 +321,7 @@ namespace DalmeVik.Config.Tests
 			{
 				edited.CopyTo(defaults);
 				DefaultParameter.Save();
-				dv.DefaultValues saved = (dv.DefaultValues)ConfigSerializer.Deserialize(typeof(dv.DefaultValues), UserDefaults);
+				dv.DefaultValues saved = (dv.DefaultValues)ConfigSerializer.Deserialize(typeof(dv.DefaultValues), ItemsFixture.UserDefaultsFile);
 				Assert.Equal("l/min", saved.Float.EngineeringUnit);
 				Assert.Equal(dv.eAnalogSimulation.SIN, saved.Float.Simulation);
 				Assert.Equal("l/min", new Tag(null, "New", DataType.Float).TagParameter.GetValue("EngineeringUnit"));
@@ -345,8 +329,7 @@ namespace DalmeVik.Config.Tests
 			finally
 			{
 				original.CopyTo(defaults);
-				File.Delete(UserDefaults);
-				File.Delete(UserDefaults + ".bak");
+				ItemsFixture.DeleteWithBackup(ItemsFixture.UserDefaultsFile);
 			}
 		}
 

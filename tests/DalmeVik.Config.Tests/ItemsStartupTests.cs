@@ -17,6 +17,8 @@ namespace DalmeVik.Config.Tests
 	public class ItemsFixture
 	{
 		public static readonly string BaseDir = AppDomain.CurrentDomain.BaseDirectory;
+		public static readonly string OpcConfigFile = Path.Combine(BaseDir, "OpcConfig.xml");
+		public static readonly string UserDefaultsFile = Path.Combine(BaseDir, "UserDefaultValue.xml");
 
 		public ItemsFixture()
 		{
@@ -31,9 +33,23 @@ namespace DalmeVik.Config.Tests
 		/// <summary>A machine of a new configuration; a tag built on it is not added.</summary>
 		public static Tag NewTag(DataType dataType)
 		{
-			Tag tag = (Tag)TagUtility.CreateInstance(dataType, false, GetMachine(new TagConfig(), "Panel2.PLC1"), "T1");
+			return DeviceTag(GetMachine(new TagConfig(), "Panel2.PLC1"), dataType, "T1");
+		}
+
+		/// <summary>A device tag of one item at D0100 built on the parent, not added.</summary>
+		public static Tag DeviceTag(ItemManager parent, DataType dataType, string name)
+		{
+			Tag tag = (Tag)TagUtility.CreateInstance(dataType, false, parent, name);
 			tag.DeviceAddress = "D0100";
+			tag.DataCount = 1;
 			return tag;
+		}
+
+		/// <summary>Deletes a file and the backup a second save of it leaves.</summary>
+		public static void DeleteWithBackup(string file)
+		{
+			File.Delete(file);
+			File.Delete(file + ".bak");
 		}
 
 		public static Machine GetMachine(TagConfig config, string fullName)
@@ -71,7 +87,7 @@ namespace DalmeVik.Config.Tests
 		[Fact]
 		public void OpcConfigIsSavedAndReadBackAndDefaultsWithoutAFile()
 		{
-			string file = Path.Combine(ItemsFixture.BaseDir, "OpcConfig.xml");
+			string file = ItemsFixture.OpcConfigFile;
 			FieldInfo current = typeof(OpcConfig).GetField("_CurrentConfig", BindingFlags.Static | BindingFlags.NonPublic);
 			try
 			{
@@ -105,8 +121,7 @@ namespace DalmeVik.Config.Tests
 			}
 			finally
 			{
-				File.Delete(file);
-				File.Delete(file + ".bak");
+				ItemsFixture.DeleteWithBackup(file);
 				current.SetValue(null, null);
 			}
 		}

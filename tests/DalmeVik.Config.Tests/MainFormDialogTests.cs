@@ -15,22 +15,8 @@ namespace DalmeVik.Config.Tests
 	/// The dialogs the main window opens: NPX symbol import, OPC settings, options and About.
 	/// </summary>
 	[Collection("Items")]
-	public class MainFormDialogTests : IDisposable
+	public class MainFormDialogTests : MainFormFixtureTests
 	{
-		private readonly MainForm form = Gui.Show();
-		private readonly string baseDir = AppDomain.CurrentDomain.BaseDirectory;
-
-		public MainFormDialogTests()
-		{
-			form.NewConfig();
-		}
-
-		public void Dispose()
-		{
-			form.Config.Changed = false;
-			form.Dispose();
-		}
-
 		private static T Control<T>(Form dialog, string name) where T : Control
 		{
 			return (T)dialog.Controls.Find(name, true).Single();
@@ -65,7 +51,7 @@ namespace DalmeVik.Config.Tests
 		[Fact]
 		public void OpcSettingsAreSavedAndARefusedSaveKeepsTheDialogOpen()
 		{
-			string file = Path.Combine(baseDir, "OpcConfig.xml");
+			string file = ItemsFixture.OpcConfigFile;
 			OpcConfig config = OpcConfig.CurrentConfig;
 			string oldFile = config.TagConfiguration.FileName;
 			Directory.CreateDirectory(file);
@@ -98,7 +84,7 @@ namespace DalmeVik.Config.Tests
 		[Fact]
 		public void OptionsSaveAChangedDefaultParameter()
 		{
-			string file = Path.Combine(baseDir, "UserDefaultValue.xml");
+			string file = ItemsFixture.UserDefaultsFile;
 			TagParameter changed = null;
 			object old = null;
 			try
@@ -121,8 +107,7 @@ namespace DalmeVik.Config.Tests
 			finally
 			{
 				changed?.SetValue("OpenLabel", old);
-				File.Delete(file);
-				File.Delete(file + ".bak");
+				ItemsFixture.DeleteWithBackup(file);
 			}
 		}
 	}

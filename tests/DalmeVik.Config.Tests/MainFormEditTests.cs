@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Windows.Forms;
 using DalmeVik.Config.Items;
@@ -11,41 +10,19 @@ namespace DalmeVik.Config.Tests
 	/// The edit commands of the main window, invoked as its menus invoke them.
 	/// </summary>
 	[Collection("Items")]
-	public class MainFormEditTests : IDisposable
+	public class MainFormEditTests : MainFormFixtureTests
 	{
-		private readonly MainForm form = Gui.Show();
 		private readonly StationExplorerNode machine;
 
 		public MainFormEditTests()
 		{
-			form.NewConfig();
 			machine = Gui.Find(form, "Station1/PLC1");
-		}
-
-		public void Dispose()
-		{
-			form.Config.Changed = false;
-			form.Dispose();
 		}
 
 		/// <summary>A device tag T1 at D0100 under the machine, added through the model.</summary>
 		private StationExplorerNode AddTag(string name)
 		{
-			Tag tag = (Tag)TagUtility.CreateInstance(DataType.UnsignedWord, false, machine.Tag, name);
-			tag.DeviceAddress = "D0100";
-			tag.DataCount = 1;
-			return (StationExplorerNode)machine.AddItem(tag);
-		}
-
-		private static Action<Form> Dialog(Action<TagDialog> fill)
-		{
-			return f =>
-			{
-				TagDialog dialog = f as TagDialog;
-				if (dialog == null) return;
-				fill(dialog);
-				dialog.btnOK.PerformClick();
-			};
+			return (StationExplorerNode)machine.AddItem(ItemsFixture.DeviceTag(machine.Tag, DataType.UnsignedWord, name));
 		}
 
 		[Fact]
@@ -76,7 +53,7 @@ namespace DalmeVik.Config.Tests
 			Gui.Answering(form.miAddTag.PerformClick, Gui.Click("Cancel"));
 			Assert.Empty(machine.Tag.Items.OfType<Tag>());
 
-			Gui.Answering(form.miAddTag.PerformClick, Dialog(d => { d.txtAddress.Text = "D0300"; d.txtDescription.Text = "Speed"; }));
+			Gui.Answering(form.miAddTag.PerformClick, Gui.Fill<TagDialog>(d => { d.txtAddress.Text = "D0300"; d.txtDescription.Text = "Speed"; }));
 			Tag tag = machine.Tag.Items.OfType<Tag>().Single();
 			Assert.Equal(new object[] { "NewTag 1", "D0300", "Speed", DataType.UnsignedWord }, new object[] { tag.Name, tag.DeviceAddress, tag.Description, tag.DataType });
 			Assert.Same(tag, form.explorer.SelectedNode.Tag);
@@ -88,7 +65,7 @@ namespace DalmeVik.Config.Tests
 		{
 			StationExplorerNode sheet = Gui.Find(form, "PLC1/Conveyor");
 			form.explorer.SelectedNode = sheet;
-			Gui.Answering(form.miAddTag.PerformClick, Dialog(d => d.txtAddress.Text = "Speed"));
+			Gui.Answering(form.miAddTag.PerformClick, Gui.Fill<TagDialog>(d => d.txtAddress.Text = "Speed"));
 			SymbolTag tag = (SymbolTag)sheet.Tag.Items.Single();
 			Assert.Equal(new object[] { "Speed", "D0200", DataType.SignedWord }, new object[] { tag.Name, tag.DeviceAddress, tag.DataType });
 		}
@@ -100,7 +77,7 @@ namespace DalmeVik.Config.Tests
 			Tag old = (Tag)node.Tag;
 			object lowEU = old.TagParameter.GetValue("LowEU");
 			form.explorer.SelectedNode = node;
-			System.Collections.Generic.List<string> seen = Gui.Answering(form.miModify.PerformClick, Dialog(d =>
+			System.Collections.Generic.List<string> seen = Gui.Answering(form.miModify.PerformClick, Gui.Fill<TagDialog>(d =>
 			{
 				int row = Enumerable.Range(0, d.grdParams.Rows.Count).First(r => (string)d.grdParams.Rows[r].UserData == "LowEU");
 				d.grdParams.StartEditing(row, 1);

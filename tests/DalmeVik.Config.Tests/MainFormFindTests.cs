@@ -12,39 +12,15 @@ namespace DalmeVik.Config.Tests
 	/// Find, the error list and the OPC item-ID view of the main window.
 	/// </summary>
 	[Collection("Items")]
-	public class MainFormFindTests : IDisposable
+	public class MainFormFindTests : MainFormFixtureTests
 	{
-		private readonly MainForm form = Gui.Show();
 		private readonly StationExplorerNode machine;
 
 		public MainFormFindTests()
 		{
-			form.NewConfig();
 			machine = Gui.Find(form, "Station1/PLC1");
 			foreach (string name in new[] { "T1", "T2", "X1" })
-			{
-				Tag tag = (Tag)TagUtility.CreateInstance(DataType.UnsignedWord, false, machine.Tag, name);
-				tag.DeviceAddress = "D0100";
-				tag.DataCount = 1;
-				machine.AddItem(tag);
-			}
-		}
-
-		public void Dispose()
-		{
-			form.Config.Changed = false;
-			form.Dispose();
-		}
-
-		private static Action<Form> Pattern(string pattern)
-		{
-			return f =>
-			{
-				FindDialog dialog = f as FindDialog;
-				if (dialog == null) return;
-				dialog.txtPattern.Text = pattern;
-				dialog.btnOK.PerformClick();
-			};
+				machine.AddItem(ItemsFixture.DeviceTag(machine.Tag, DataType.UnsignedWord, name));
 		}
 
 		[Fact]
@@ -52,16 +28,16 @@ namespace DalmeVik.Config.Tests
 		{
 			FlexGridEX grid = form.searchResult.Controls.OfType<FlexGridEX>().Single();
 			form.explorer.SelectedNode = machine;
-			Assert.Equal(2, Gui.Answering(form.miFind.PerformClick, Pattern("")).Count);
+			Assert.Equal(2, Gui.Answering(form.miFind.PerformClick, Gui.Fill<FindDialog>(d => d.txtPattern.Text = "")).Count);
 			Assert.Equal(1, grid.Rows.Count);
 
-			Gui.Answering(form.miFind.PerformClick, Pattern("T*"));
+			Gui.Answering(form.miFind.PerformClick, Gui.Fill<FindDialog>(d => d.txtPattern.Text = "T*"));
 			Assert.Equal(1, form.tabControl.SelectedIndex);
 			Assert.Equal(new[] { "ST6000 Series.Station1.PLC1.T1", "ST6000 Series.Station1.PLC1.T2" }, new[] { grid[1, 0], grid[2, 0] });
 
 			// A modified tag stays reachable from its row, a renamed one shows its new place.
 			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T2");
-			Gui.Answering(form.miModify.PerformClick, f => (f as TagDialog)?.btnOK.PerformClick());
+			Gui.Answering(form.miModify.PerformClick, Gui.Fill<TagDialog>(d => { }));
 			form.explorer.SelectedNode = Gui.Find(form, "PLC1/T1");
 			form.explorer.View.Focus();
 			form.miRename.PerformClick();
@@ -70,7 +46,7 @@ namespace DalmeVik.Config.Tests
 			Assert.Equal("ST6000 Series.Station1.PLC1.T9", grid[1, 0]);
 
 			grid.Row = 2;
-			Gui.DoubleClick(grid);
+			Gui.Raise(grid, "OnDoubleClick", EventArgs.Empty);
 			Assert.Same(grid.Rows[2].UserData, form.explorer.SelectedNode.Tag);
 			Assert.Equal("T2", form.explorer.SelectedNode.Tag.Name);
 		}
@@ -85,12 +61,11 @@ namespace DalmeVik.Config.Tests
 			string file = Path.Combine(Path.GetTempPath(), "dvfind-" + Guid.NewGuid().ToString("N") + ".xml");
 			form.SaveConfig(file);
 			form.OpenConfig(file);
-			File.Delete(file);
-			File.Delete(file + ".bak");
+			ItemsFixture.DeleteWithBackup(file);
 
 			int row = Enumerable.Range(1, form.grdErrorList.Rows.Count - 1).Single(r => ((string)form.grdErrorList[r, 0]).EndsWith("Conveyor.Missing"));
 			form.grdErrorList.Row = row;
-			Gui.DoubleClick(form.grdErrorList);
+			Gui.Raise(form.grdErrorList, "OnDoubleClick", EventArgs.Empty);
 			Assert.Equal("Missing", form.explorer.SelectedNode.Tag.Name);
 			Assert.Equal(ItemVerificationResult.Error, form.explorer.SelectedNode.Tag.VerificationResult);
 			Assert.Equal((int)ImageIndex.DigitalTagNG, form.explorer.SelectedNode.ImageIndex);

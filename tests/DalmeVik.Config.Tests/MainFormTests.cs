@@ -71,11 +71,26 @@ namespace DalmeVik.Config.Tests
 		}
 
 		/// <summary>
-		/// Raises the control's DoubleClick as a double-click on it does.
+		/// An answer that fills the dialog of type T and clicks its AcceptButton; it leaves other windows.
 		/// </summary>
-		public static void DoubleClick(Control control)
+		public static Action<Form> Fill<T>(Action<T> fill) where T : Form
 		{
-			typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+			return f =>
+			{
+				T dialog = f as T;
+				if (dialog == null) return;
+				fill(dialog);
+				dialog.AcceptButton.PerformClick();
+			};
+		}
+
+		/// <summary>
+		/// Raises an event of the control through its On method (e.g. OnDoubleClick), as the user's
+		/// action does.
+		/// </summary>
+		public static void Raise(Control control, string method, EventArgs e)
+		{
+			typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
 		}
 
 		/// <summary>
@@ -83,42 +98,52 @@ namespace DalmeVik.Config.Tests
 		/// </summary>
 		public static StationExplorerNode Find(MainForm form, string path)
 		{
-			return All(form.explorer.View.Nodes).First(n => ("/" + n.FullPathOfNames()).EndsWith("/" + path));
-		}
-
-		private static IEnumerable<StationExplorerNode> All(TreeNodeCollection nodes)
-		{
-			return nodes.Cast<StationExplorerNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
-		}
-
-		private static string FullPathOfNames(this TreeNode node)
-		{
-			return node.Parent == null ? node.Name : node.Parent.FullPathOfNames() + "/" + node.Name;
+			return (StationExplorerNode)Walk(form.explorer.View.Nodes).First(n => ("/" + n.Key).EndsWith("/" + path)).Value;
 		}
 
 		/// <summary>
 		/// The item-name path of every node, depth first.
 		/// </summary>
-		public static IEnumerable<string> Names(TreeNodeCollection nodes, string path = "")
+		public static IEnumerable<string> Names(TreeNodeCollection nodes)
 		{
-			return nodes.Cast<TreeNode>().SelectMany(n => new[] { path + n.Name }.Concat(Names(n.Nodes, path + n.Name + "/")));
+			return Walk(nodes).Select(n => n.Key);
+		}
+
+		/// <summary>
+		/// Every node with its item-name path, depth first.
+		/// </summary>
+		private static IEnumerable<KeyValuePair<string, TreeNode>> Walk(TreeNodeCollection nodes, string path = "")
+		{
+			return nodes.Cast<TreeNode>().SelectMany(n => new[] { new KeyValuePair<string, TreeNode>(path + n.Name, n) }.Concat(Walk(n.Nodes, path + n.Name + "/")));
 		}
 	}
 
-	[Collection("Items")]
-	public class MainFormTests : IDisposable
+	/// <summary>
+	/// A test class with a shown main window holding a new configuration for each test, disposed
+	/// unsaved after it.
+	/// </summary>
+	public abstract class MainFormFixtureTests : IDisposable
 	{
-		private readonly string dir = Path.Combine(Path.GetTempPath(), "dvmain-" + Guid.NewGuid().ToString("N"));
+		protected readonly MainForm form = Gui.Show();
 
-		public MainFormTests()
+		protected MainFormFixtureTests()
 		{
-			Directory.CreateDirectory(dir);
-			File.Delete(MainForm.SETTINGS_FILE);
+			form.NewConfig();
 		}
 
 		public void Dispose()
 		{
-			Directory.Delete(dir, true);
+			form.Config.Changed = false;
+			form.Dispose();
+		}
+	}
+
+	[Collection("Items")]
+	public class MainFormTests : TempFolderTests
+	{
+		public MainFormTests()
+		{
+			File.Delete(MainForm.SETTINGS_FILE);
 		}
 
 		[Fact]
