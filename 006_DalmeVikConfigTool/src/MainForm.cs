@@ -65,7 +65,7 @@ namespace DalmeVik.Config.Tool
 			this.explorer.NpxSymbolImportClick += delegate { this.ImportSymbols(); };
 			this.explorer.ItemNameChanged += delegate(object sender, ItemNameChangedEventArgs e)
 			{
-				this.searchResult.Update(e.ChangeItem, e.ChangeItem);
+				Array.ForEach(e.ChangeItem.GetContainedAllItems(), item => this.searchResult.Update(item, item));
 				this.RefreshPanes();
 			};
 			this.searchResult.ItemSelected += delegate(object sender, ItemSelectedEventArgs e) { this.SelectItem(e.Item); };
@@ -463,7 +463,7 @@ namespace DalmeVik.Config.Tool
 				return;
 			}
 			ItemNode[] nodes = pane.Remove();
-			this.searchResult.Remove(nodes.Select(n => n.Tag).ToArray());
+			this.searchResult.Remove(nodes.SelectMany(n => n.Tag.GetContainedAllItems()).ToArray());
 			this.RefreshPanes();
 		}
 
