@@ -12,9 +12,9 @@ using System.Windows.Forms;
 
 namespace C1.Win.C1FlexGrid
 {
-    public enum AllowDraggingEnum { None, Columns }
+    public enum AllowDraggingEnum { None }
 
-    public enum FocusRectEnum { None, Light }
+    public enum FocusRectEnum { None }
 
     public enum SelectionModeEnum { Default, Row }
 
@@ -220,7 +220,6 @@ namespace C1.Win.C1FlexGrid
         readonly RowCollection rows;
         readonly ColumnCollection cols;
         readonly VScrollBar scroll = new VScrollBar();
-        string columnInfo;
         bool redraw = true;
         int row = -1;
         int col;
@@ -265,10 +264,8 @@ namespace C1.Win.C1FlexGrid
         /// </summary>
         public string ColumnInfo
         {
-            get { return columnInfo; }
             set
             {
-                columnInfo = value;
                 string[] fields = value.Split(',');
                 cols.defaultSize = int.Parse(fields[5]);
                 cols.Count = int.Parse(fields[0]);
