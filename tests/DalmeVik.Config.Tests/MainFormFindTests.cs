@@ -80,5 +80,24 @@ namespace DalmeVik.Config.Tests
 			Assert.Contains(ids, id => id.EndsWith("/Station1/PLC1/T1"));
 			Assert.DoesNotContain(ids, id => id.EndsWith("/T2"));
 		}
+
+		[Fact]
+		public void RenamingOrDeletingAGroupUpdatesTheTagsFoundUnderIt()
+		{
+			FlexGridEX grid = form.searchResult.Controls.OfType<FlexGridEX>().Single();
+			StationExplorerNode group = (StationExplorerNode)machine.AddItem(TagUtility.CreateInstance(DataType.Group, false, machine.Tag, "G"));
+			group.AddItem(ItemsFixture.DeviceTag(group.Tag, DataType.UnsignedWord, "T5"));
+			form.explorer.SelectedNode = machine;
+			Gui.Answering(form.miFind.PerformClick, Gui.Fill<FindDialog>(d => d.txtPattern.Text = "T5"));
+			form.explorer.SelectedNode = group;
+			form.explorer.View.Focus();
+			form.miRename.PerformClick();
+			form.explorer.View.Controls.OfType<TextBox>().Single().Text = "H";
+			form.explorer.SelectedNode.EndEdit(false);
+			Assert.Equal("ST6000 Series.Station1.PLC1.H.T5", grid[1, 0]);
+
+			Gui.Answering(form.miDelete.PerformClick, Gui.Click("Yes"));
+			Assert.Equal(1, grid.Rows.Count);
+		}
 	}
 }
