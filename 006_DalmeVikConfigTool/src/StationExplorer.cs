@@ -261,6 +261,8 @@ namespace DalmeVik.Config.Tool {
 		/// TreeView を初期化します。
 		/// </summary>
 		private void Clear() {
+			// Mono keeps SelectedNode on a removed node after Nodes.Clear, so it is dropped first.
+			this.tvStationExplorer.SelectedNode = null;
 			this.tvStationExplorer.Nodes.Clear();
 		}
 

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DalmeVik.Config.Items;
 using DalmeVik.Config.Tool;
 using Xunit;
 
@@ -197,8 +198,16 @@ namespace DalmeVik.Config.Tests
 				form.miSave.PerformClick();
 				Assert.True(File.Exists(file + ".bak"));
 
+				other.NewConfig();
+				StationExplorerNode machine = Gui.Find(other, "Station1/PLC1");
+				other.explorer.SelectedNode = machine.AddItem(ItemsFixture.DeviceTag(machine.Tag, DataType.Bit, "Old"));
+				Assert.Equal(2, other.grdTagList.Rows.Count);
+
 				Assert.True(other.OpenConfig(file));
 				Assert.Equal(Gui.Names(form.explorer.View.Nodes), Gui.Names(other.explorer.View.Nodes));
+				Assert.Null(other.explorer.SelectedNode);
+				Assert.Equal(1, other.grdTagList.Rows.Count);
+				Assert.False(other.miDelete.Enabled || other.miModify.Enabled);
 				Assert.Equal("line.xml - DalmeVik Configuration Tool", other.Text);
 			}
 		}
