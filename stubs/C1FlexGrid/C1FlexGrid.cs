@@ -425,6 +425,8 @@ namespace C1.Win.C1FlexGrid
             editCol = col;
             editor.Bounds = GetCellRect(row, col);
             editor.KeyDown += EditorKeyDown;
+            // Return and Escape are the editor's own keys, not the form's AcceptButton or CancelButton.
+            editor.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs key) { key.IsInputKey |= key.KeyCode == Keys.Return || key.KeyCode == Keys.Escape; };
             editor.Leave += delegate { FinishEditing(false); };
             Controls.Add(editor);
             editor.Focus();
