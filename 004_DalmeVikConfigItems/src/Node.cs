@@ -57,9 +57,10 @@ namespace DalmeVik.Config.Items
             NodeType = NodeType.AGP;
             Enable = gp3000.Enable;
 
-            // This loop has no null check on the device array itself, so the saved element must
-            // contain it. ST6000, GP4000, SP5000 and WinGP use the same device element type as
-            // GP3000.
+            // A missing device array gives a station with no children. ST6000, GP4000, SP5000
+            // and WinGP use the same device element type as GP3000.
+            if (gp3000.Device == null) return;
+
             foreach (tGP3000Device device in gp3000.Device)
             {
                 if (device == null) continue;
@@ -74,6 +75,8 @@ namespace DalmeVik.Config.Items
         {
             NodeType = NodeType.ST6X;
             Enable = st6000.Enable;
+
+            if (st6000.Device == null) return;
 
             foreach (tGP3000Device device in st6000.Device)
             {
@@ -90,6 +93,8 @@ namespace DalmeVik.Config.Items
             NodeType = NodeType.GP4X;
             Enable = gp4000.Enable;
 
+            if (gp4000.Device == null) return;
+
             foreach (tGP3000Device device in gp4000.Device)
             {
                 if (device == null) continue;
@@ -104,6 +109,8 @@ namespace DalmeVik.Config.Items
         {
             NodeType = NodeType.SP5X;
             Enable = sp5000.Enable;
+
+            if (sp5000.Device == null) return;
 
             foreach (tGP3000Device device in sp5000.Device)
             {
@@ -135,6 +142,8 @@ namespace DalmeVik.Config.Items
         {
             NodeType = NodeType.WinGP;
             Enable = winGP.Enable;
+
+            if (winGP.Device == null) return;
 
             foreach (tGP3000Device device in winGP.Device)
             {

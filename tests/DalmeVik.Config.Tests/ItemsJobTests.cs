@@ -102,25 +102,48 @@ namespace DalmeVik.Config.Tests
 			Assert.Throws<DalmeVikXmlSchemaValidationException>(() => TagConfig.Load(file));
 		}
 
-		[Fact]
-		public void SavingAnEmptyProjectIsRefused()
+		/// <summary>Runs the action with the stand-in serving the given NPX project instead of the sample.</summary>
+		private void WithProject(string project, Action action)
 		{
-			string file = Path.Combine(dir, "empty.xml");
-			string npx = Path.Combine(dir, "empty.npx");
+			string npx = Path.Combine(dir, "project.npx");
 			string sample = Environment.GetEnvironmentVariable("PROEASY_NPX");
-			File.WriteAllText(npx, "# no project\n");
+			File.WriteAllText(npx, project);
 			try
 			{
 				Environment.SetEnvironmentVariable("PROEASY_NPX", npx);
 				ProEasyAPI.Initialize();
-				Assert.Throws<EmptyNPXSaveExcepotion>(() => new TagConfig().Save(file));
-				Assert.False(File.Exists(file));
+				action();
 			}
 			finally
 			{
 				Environment.SetEnvironmentVariable("PROEASY_NPX", sample);
 				ProEasyAPI.Initialize();
 			}
+		}
+
+		[Fact]
+		public void SavingAnEmptyProjectIsRefused()
+		{
+			string file = Path.Combine(dir, "empty.xml");
+			WithProject("# no project\n", () =>
+			{
+				Assert.Throws<EmptyNPXSaveExcepotion>(() => new TagConfig().Save(file));
+				Assert.False(File.Exists(file));
+			});
+		}
+
+		[Fact]
+		public void AStationWithoutDevicesIsSavedAndLoaded()
+		{
+			string file = Path.Combine(dir, "panel4.xml");
+			WithProject(File.ReadAllText(Environment.GetEnvironmentVariable("PROEASY_NPX")) + "node|Panel4|65|4|127.0.0.1\n", () =>
+			{
+				TagConfig config = new TagConfig();
+				config.Save(file);
+				string[] loaded = Dump(TagConfig.Load(file));
+				Assert.Equal(Dump(config), loaded);
+				Assert.Contains("GP3000 Series.Panel4|Node|True", loaded);
+			});
 		}
 
 		[Fact]
