@@ -72,6 +72,8 @@ namespace DalmeVik.Config.Tests
 			Assert.Throws<DalmeVikXmlSchemaValidationException>(() => ConfigSerializer.Deserialize(typeof(Sample), invalid, xsd));
 			Assert.Throws<DalmeVikXmlException>(() => ConfigSerializer.Deserialize(typeof(Sample), broken));
 			Assert.Throws<DalmeVikFileNotFoundException>(() => ConfigSerializer.Deserialize(typeof(Sample), Path.Combine(dir, "none.xml")));
+			// The serializer refuses the type with no inner exception: the error itself is wrapped.
+			Assert.IsType<InvalidOperationException>(Assert.Throws<DalmeVikException>(() => ConfigSerializer.Deserialize(typeof(Uri), valid)).InnerException);
 		}
 
 		[Fact]
@@ -85,6 +87,8 @@ namespace DalmeVik.Config.Tests
 			Assert.True(new PatternMatch("t*g?2", StringComparison.OrdinalIgnoreCase).Match("TAG12"));
 			Assert.False(new PatternMatch("t*", StringComparison.Ordinal).Match("TAG"));
 			Assert.False(new PatternMatch("*", StringComparison.Ordinal).Match(""));
+			Assert.True(new PatternMatch("*t", StringComparison.Ordinal).Match("Start"));
+			Assert.False(new PatternMatch("???*a", StringComparison.Ordinal).Match("ab"));
 		}
 
 		[Fact]

@@ -55,6 +55,9 @@ namespace DalmeVik.Config.Text
 		{
 			int start = 0;
 			bool forward = false;
+			// The element after the last '*' whose literal was found, and where to look for it
+			// again when a later element does not fit.
+			int first = 0, retry = -1, retryStart = 0;
 
 			if (string.IsNullOrEmpty(input))
 			{
@@ -63,13 +66,21 @@ namespace DalmeVik.Config.Text
 
 			StringComparison method = ComparisonType;
 
-			foreach (string element in Elements)
+		Retry:
+			for (int i = first; i < Elements.Length; i++)
 			{
+				string element = Elements[i];
+
 				// A '?' skips exactly one character without checking it, so the next literal must
-				// begin right after it.
+				// begin right after it; past the end of the input nothing can match.
 				if (element == CHAR_QUESTION.ToString())
 				{
 					start++;
+
+					if (start > input.Length)
+					{
+						return false;
+					}
 				}
 				else if (element == CHAR_ASTERISK.ToString())
 				{
@@ -85,6 +96,14 @@ namespace DalmeVik.Config.Text
 					{
 						forward = false;
 						index = input.IndexOf(element, start, method);
+
+						if (index == -1)
+						{
+							return false;
+						}
+
+						retry = i;
+						retryStart = index + 1;
 					}
 					else
 					{
@@ -102,7 +121,7 @@ namespace DalmeVik.Config.Text
 
 					if (index == -1)
 					{
-						return false;
+						goto Mismatch;
 					}
 
 					start = index + element.Length;
@@ -111,12 +130,23 @@ namespace DalmeVik.Config.Text
 
 			// A trailing '*' accepts any remaining text; otherwise the whole input must be
 			// consumed. Example: "a?c" matches "abc" but not "abcd".
-			if (!forward && start != input.Length)
+			if (forward || start == input.Length)
+			{
+				return true;
+			}
+
+		Mismatch:
+			// The last '*' takes more of the input: its literal is looked for again further on.
+			// Example: "*t" matches "Start" at its second 't'.
+			if (retry == -1)
 			{
 				return false;
 			}
 
-			return true;
+			first = retry;
+			start = retryStart;
+			forward = true;
+			goto Retry;
 		}
 
 		private string[] DivideElements(string pattern)

@@ -258,8 +258,7 @@ namespace DalmeVik.Config.Xml
 		/// </summary>
 		private static DalmeVikException CreateDalmeVikException(Exception ex)
 		{
-			// Only reached through recursion when an InvalidOperationException has no inner
-			// exception; throwing the resulting null then raises NullReferenceException.
+			// A null exception has nothing to wrap.
 			if (ex == null)
 			{
 				return null;
@@ -313,8 +312,12 @@ namespace DalmeVik.Config.Xml
 					return new DalmeVikXmlException((InvalidOperationException)ex);
 				}
 
-				// Any other inner exception is classified by the same rules, one level down.
-				return CreateDalmeVikException(ex.InnerException);
+				// Any other inner exception is classified by the same rules, one level down; one
+				// without an inner exception is wrapped as it is.
+				if (ex.InnerException != null)
+				{
+					return CreateDalmeVikException(ex.InnerException);
+				}
 			}
 
 			return new DalmeVikException(ex);

@@ -43,14 +43,15 @@ namespace DalmeVik.Config.Xml
 		/// <returns>XmlSchema</returns>
 		private static XmlSchema GetXmlSchema(string schemaName)
 		{
-			XmlTextReader schemaReader = new XmlTextReader(schemaName);
-
-			// DTDs are refused in the schema file so no external entities are resolved while
-			// reading it.
-			schemaReader.DtdProcessing = DtdProcessing.Prohibit;
-			// Problems in the schema file go to a handler that ignores them, so a faulty schema
-			// still loads without raising an exception.
-			return XmlSchema.Read(schemaReader, new ValidationEventHandler(XmlShemaValidation));
+			using (XmlTextReader schemaReader = new XmlTextReader(schemaName))
+			{
+				// DTDs are refused in the schema file so no external entities are resolved while
+				// reading it.
+				schemaReader.DtdProcessing = DtdProcessing.Prohibit;
+				// Problems in the schema file go to a handler that ignores them, so a faulty schema
+				// still loads without raising an exception.
+				return XmlSchema.Read(schemaReader, new ValidationEventHandler(XmlShemaValidation));
+			}
 		}
 
 		/// <summary>
