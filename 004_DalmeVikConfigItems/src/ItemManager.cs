@@ -259,7 +259,7 @@ namespace DalmeVik.Config.Items
 				// The item is filed in NormalItemsTable or ErrorItemsTable depending on whether
 				// Error is null. When the error goes from null to set, or from set to null, the
 				// item must be removed and re-added so it moves to the other table. Without a
-				// parent there is no table to move between, so the value is not stored at all.
+				// parent there is no table to move between, so the value is only stored.
 				if ( ( value != null && this._Error != null ) ||
 					 ( value == null && this._Error == null ) )
 				{
@@ -270,6 +270,7 @@ namespace DalmeVik.Config.Items
 				ItemManager parent = this.ParentItem;
 				if ( parent == null )
 				{
+					this._Error = value;
 					return;
 				}
 

@@ -138,6 +138,9 @@ namespace DalmeVik.Config.Items
 			// it counts as a bad address rather than a missing symbol.
 			bool isSymbolTag = false;//For InvalidDeviceAddressError
 			try {
+				//マシンがない場合
+				if (item.GetMachine() == null)
+					return new MachineNotFoundError(item);
 				
 				NPX_SymbolInformationEX symbolInfo = GetSymbolInformation(item);
 				//item.Nameとシンボル情報上のシンボル名が違う場合。

@@ -152,8 +152,8 @@ namespace DalmeVik.Config.Items
         throw new InvalidNumericException(this.LocalName , value);
       }
 
-      // When both bounds are exclusive no branch matches and the range is not checked here; only
-      // InnerVerify runs.
+      // When both bounds are exclusive the last branch checks them; there is no message of its
+      // own for that form, so the plain range error names the bounds.
       if (this.MinInclusive && this.MaxInclusive)
       {
         // Written as negated comparisons so that NaN fails the range check as well.
@@ -177,6 +177,14 @@ namespace DalmeVik.Config.Items
             !(compareValue <= maxLimit))
         {
           throw new InvalidRangeGTLEException(this.LocalName , value, minLimit, maxLimit);
+        }
+      }
+      else
+      {
+        if (!(compareValue > minLimit) ||
+            !(compareValue < maxLimit))
+        {
+          throw new InvalidRangeException(this.LocalName , value, minLimit, maxLimit);
         }
       }
       

@@ -245,6 +245,8 @@ namespace DalmeVik.Config.Tests
 			Assert.Same(bad, plc1.GetErrorItem("Bad"));
 			Assert.True(config.RootItem.ContainsError());
 			Assert.Equal(ItemVerificationResult.Normal, conveyor.GetNormalItem("Start").VerificationResult);
+			// A symbol tag with no machine above it, as a device tag without one.
+			Assert.IsType<MachineNotFoundError>(TagUtility.CreateInstance(DataType.Bit, true, null, "Orphan").Verify());
 		}
 
 		[Fact]
