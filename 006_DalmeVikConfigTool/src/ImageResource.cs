@@ -171,12 +171,17 @@ namespace DalmeVik.Config.Tool
                 }
             }
 
+            // Only the kinds from 12 on have error and disabled icons; the root, the node
+            // category and an unmatched type (-1) keep their index.
+            if (imageIndex < 12)
+            {
+                return imageIndex;
+            }
+
             // An error icon takes precedence over a disabled icon, so a disabled item with an
             // error shows base+1.
             if (item.VerificationResult != ItemVerificationResult.Normal)
             {
-                // This also applies to an unmatched type, turning -1 into 0 or 1, which are real
-                // icons.
                 ++imageIndex;
             }
             else if (!item.Enable)

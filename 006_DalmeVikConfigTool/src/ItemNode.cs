@@ -156,9 +156,9 @@ namespace DalmeVik.Config.Tool
                 {
                     continue;
                 }
-                // A later empty segment (two separators in a row) makes the recursive call return
-                // null, which AddRange rejects with an exception.
-                findNodes.AddRange(subItem.Find(subName));
+                // An empty last segment (a path ending in a separator) makes the recursive call
+                // return null, which finds nothing here.
+                findNodes.AddRange(subItem.Find(subName) ?? new ItemNode[0]);
             }
 
             return (ItemNode[])findNodes.ToArray(typeof(ItemNode));

@@ -147,9 +147,9 @@ namespace DalmeVik.Config.Tool
 			Simulation simConfig = config.Simulation;
 			if(simConfig != null) {
 				this.SimulationEnabled = simConfig.Enabled;
-				// An Interval outside Minimum..Maximum makes this assignment throw, and Initialize
-				// catches it. The file name, CTT wait time and log flag are then not loaded.
-				this.udSimInterval.Value = (decimal)simConfig.Interval;
+				// An Interval outside Minimum..Maximum is shown at the nearer limit, so the file
+				// name, CTT wait time and log flag below are still loaded.
+				this.udSimInterval.Value = Math.Max(this.udSimInterval.Minimum, Math.Min(this.udSimInterval.Maximum, (decimal)simConfig.Interval));
 				txtSimFile.Text           = simConfig.FileName;
 			}
 			else {

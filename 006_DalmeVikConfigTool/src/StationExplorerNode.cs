@@ -134,6 +134,11 @@ namespace DalmeVik.Config.Tool
 			 }
 			 if (color == NORMAL_COLOR)
 			 {
+				 // A node whose own item has an error stays red whatever its children show.
+				 if (this.Tag != null && this.Tag.VerificationResult == ItemVerificationResult.Error)
+				 {
+					 return;
+				 }
 				 foreach (StationExplorerNode childNode in this.Nodes)
 				 {
 					 if (childNode.ForeColor != color)

@@ -113,17 +113,25 @@ namespace DalmeVik.Config.Tool
 			 if (icon != null)
 			 {
 				 e.Graphics.DrawImage(icon, r);
+				 // The image list hands out a new copy of the image on each call.
+				 icon.Dispose();
 			 }
 			 //Text
 			 var textSize = e.Graphics.MeasureString(node.Text, e.Font);
 			 var textBounds = new Rectangle(r.Right + 2, e.Bounds.Y, (int)textSize.Width, e.Bounds.Height);
-			 e.Graphics.FillRectangle(new SolidBrush(backColor),textBounds);
+			 using (var backBrush = new SolidBrush(backColor))
+			 {
+				 e.Graphics.FillRectangle(backBrush,textBounds);
+			 }
 			 if (isSelected)
 			 {
 				 ControlPaint.DrawFocusRectangle(e.Graphics, textBounds, foreColor, backColor);
 			 }
 			 // Text is vertically centred in the row, plus one pixel downward.
-			 e.Graphics.DrawString(node.Text, e.Font, new SolidBrush(foreColor), r.Right + 2, e.Bounds.Y + (e.Bounds.Height - textSize.Height) / 2 + 1);
+			 using (var foreBrush = new SolidBrush(foreColor))
+			 {
+				 e.Graphics.DrawString(node.Text, e.Font, foreBrush, r.Right + 2, e.Bounds.Y + (e.Bounds.Height - textSize.Height) / 2 + 1);
+			 }
 		 }
 		 
 		 private Image GetIcon(int imageIndex)

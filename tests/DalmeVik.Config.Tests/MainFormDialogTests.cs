@@ -54,6 +54,10 @@ namespace DalmeVik.Config.Tests
 			string file = ItemsFixture.OpcConfigFile;
 			OpcConfig config = OpcConfig.CurrentConfig;
 			string oldFile = config.TagConfiguration.FileName;
+			int oldInterval = config.Simulation.Interval;
+			// An interval the dialog cannot show loses none of the settings read after it.
+			config.Simulation.Interval = 50;
+			config.CTTWaitTime = 30;
 			Directory.CreateDirectory(file);
 			bool keptOpen = false;
 			try
@@ -72,10 +76,14 @@ namespace DalmeVik.Config.Tests
 				Assert.Equal("Line1.xml", config.TagConfiguration.FileName);
 				Assert.Contains("<FileName>Line1.xml</FileName>", File.ReadAllText(file));
 				Assert.Contains("<OutputLogDisable>true</OutputLogDisable>", File.ReadAllText(file));
+				Assert.Contains("<CTTWaitTime>30</CTTWaitTime>", File.ReadAllText(file));
+				Assert.Equal(100, config.Simulation.Interval);
 			}
 			finally
 			{
 				config.TagConfiguration.FileName = oldFile;
+				config.Simulation.Interval = oldInterval;
+				config.CTTWaitTime = 0;
 				config.OutputLogDisable = false;
 				File.Delete(file);
 			}
