@@ -54,9 +54,12 @@ namespace DalmeVik.Config.NetApi
 					// so a same-named program elsewhere does not count.
 					foreach (Process process in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(serverName)))
 					{
-						if (process != null && String.Compare(serverName, process.MainModule.FileName, true) == 0)
+						using (process)
 						{
-							return true;
+							if (process != null && String.Compare(serverName, process.MainModule.FileName, true) == 0)
+							{
+								return true;
+							}
 						}
 					}
 					return false;
