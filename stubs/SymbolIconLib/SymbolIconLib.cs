@@ -1,7 +1,7 @@
 // Stand-in for Interop.SymbolIconLib.dll, the interop assembly of the ActiveX control library
 // SymbolIconLib (not present here). It declares only the types and members that the wrapper
-// AxInterop.SymbolIconLib (001) uses. Mono's AxHost cannot create or show ActiveX controls, so
-// nothing here is ever backed by a COM object.
+// AxInterop.SymbolIconLib (folder AxSymbolIconLib) uses. Mono's AxHost cannot create or show ActiveX
+// controls, so nothing here is ever backed by a COM object.
 namespace SymbolIconLib
 {
     public interface _DataTypeTextBox
