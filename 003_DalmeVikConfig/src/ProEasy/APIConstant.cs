@@ -43,6 +43,6 @@ namespace DalmeVik.Config.ProEasy
 		/// <summary>
 		/// 어플리케이션내에서 심볼시트의 내용에 대한 설명 등을 나타내는 문자열의 길이 
 		/// </summary>
-		public const int MAX_SYMBOLSHEETNAME_LENZ = 64 + 2;
+		public const int MAX_SYMBOLSHEETNAME_LENZ = 64 + EOSZ;
 	}
 }

@@ -595,7 +595,7 @@ namespace DalmeVik.Config.ProEasy
 		public static string ChgSymbolToDevName(string nodeName, string symbolName, UInt16 offset, UInt16 appKind)
 		{
 			// Buffer of 257 characters, the same width as DeviceAddress in NPX_SymbolInformation.
-			StringBuilder deviceName = new StringBuilder(257);
+			StringBuilder deviceName = new StringBuilder(APIConstant.MAX_DEVICEADDRESS_LENZ);
 			
 			int result = ChgSymbolToDevName(nodeName, symbolName, deviceName, offset, appKind);
 			if (result != 0)

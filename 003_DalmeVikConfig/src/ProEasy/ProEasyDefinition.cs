@@ -22,9 +22,9 @@ namespace DalmeVik.Config.ProEasy
 	[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
 	public struct NPX_NPXInformation
 	{
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=522)]
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=APIConstant.MAX_PATH_LENZ)]
 		public string						NPXFilePath;
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=512)]
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=APIConstant.MAX_NPX_TITLE_LENZ)]
 		public string						Title;
 		public byte							Major;
 		public byte							Minor;
@@ -50,7 +50,7 @@ namespace DalmeVik.Config.ProEasy
 	[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi)]
 	public struct NPX_ProtoclDriverInformation
 	{
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=514)]
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=APIConstant.MAX_PROTOCOL_DRIVERNAME_LENZ)]
 		public string			ProtoclDriverName;	
 	};
 
@@ -60,7 +60,7 @@ namespace DalmeVik.Config.ProEasy
 		public UInt16						AppKind;
 		public UInt16						DataCount;
 		public uint							SizeOf;
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=65)]
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=APIConstant.MAX_SYMBOLNAME_LENZ)]
 		public string						SymbolName;
 		/// <summary>
 		/// Explicit padding bytes keep the following field at the native offset: 65 name bytes plus
@@ -69,7 +69,7 @@ namespace DalmeVik.Config.ProEasy
 		private byte						Dummy1_1;
 		private byte						Dummy1_2;
 		private byte						Dummy1_3;
-		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=257)]
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst=APIConstant.MAX_DEVICEADDRESS_LENZ)]
 		public string						DeviceAddress;
 		/// <summary>
 		/// Pads the 257-byte address to 260, so each record is 8 + 68 + 260 = 336 bytes.
