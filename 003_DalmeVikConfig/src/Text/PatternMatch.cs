@@ -155,16 +155,16 @@ namespace DalmeVik.Config.Text
 
 			if (!string.IsNullOrEmpty(pattern))
 			{
-				int index, count;
+				int index, wildcardIndex;
 
-				// The loop moves past each wildcard found: index takes count, then advances by
+				// The loop moves past each wildcard found: index takes wildcardIndex, then advances by
 				// one.
-				for (index = 0; index < pattern.Length; index = count, index++)
+				for (index = 0; index < pattern.Length; index = wildcardIndex, index++)
 				{
 					// Example: "ab*c?" splits into "ab", "*", "c", "?".
-					count = pattern.IndexOfAny(DivisionChars, index);
+					wildcardIndex = pattern.IndexOfAny(DivisionChars, index);
 
-					if (count == -1)
+					if (wildcardIndex == -1)
 					{
 						list.Add(pattern.Substring(index));
 
@@ -172,12 +172,12 @@ namespace DalmeVik.Config.Text
 					}
 					else
 					{
-						if (count > index)
+						if (wildcardIndex > index)
 						{
-							list.Add(pattern.Substring(index, count - index));
+							list.Add(pattern.Substring(index, wildcardIndex - index));
 						}
 
-						list.Add(pattern.Substring(count, 1));
+						list.Add(pattern.Substring(wildcardIndex, 1));
 					}
 				}
 			}
