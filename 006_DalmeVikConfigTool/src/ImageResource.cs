@@ -87,11 +87,11 @@ namespace DalmeVik.Config.Tool
             // for disabled. Machine, for example, uses 30, 31 and 32.
             if (itemType == ItemType.Root)
             {
-                imageIndex = 0;
+                imageIndex = (int)ImageIndex.Peltetro;
             }
             else if (itemType == ItemType.NodeCategory)
             {
-                imageIndex = 11;
+                imageIndex = (int)ImageIndex.TreeClose;
             }
             else if (itemType == ItemType.Node)
             {
@@ -100,56 +100,56 @@ namespace DalmeVik.Config.Tool
                 {
                     if (node.NodeType == NodeType.ProServerEX)
                     {
-                        imageIndex = 12;
+                        imageIndex = (int)ImageIndex.ProServerEX;
                     }
 
                     if (node.NodeType == NodeType.AGP)
                     {
-                        imageIndex = 15;
+                        imageIndex = (int)ImageIndex.AGP;
                     }
 
                     if (node.NodeType == NodeType.GP)
                     {
-                        imageIndex = 18;
+                        imageIndex = (int)ImageIndex.GP;
                     }
 
                     if (node.NodeType == NodeType.WinGP)
                     {
-                        imageIndex = 21;
+                        imageIndex = (int)ImageIndex.WinGP;
                     }
 
                     if (node.NodeType == NodeType.GP4X)
                     {
-                        imageIndex = 24;
+                        imageIndex = (int)ImageIndex.GP4X;
                     }
 
                     if (node.NodeType == NodeType.ST6X)
                     {
-                        imageIndex = 27;
+                        imageIndex = (int)ImageIndex.SP5X;
                     }
 
-                    // Local and remote OPC UA nodes share the same icon block.
+                    // ST6X and SP5X nodes share the same icon block.
                     if (node.NodeType == NodeType.SP5X)
                     {
-                        imageIndex = 27;
+                        imageIndex = (int)ImageIndex.SP5X;
                     }
                 }
             }
             else if (itemType == ItemType.Machine)
             {
-                imageIndex = 30;
+                imageIndex = (int)ImageIndex.Machine;
             }
             else if (itemType == ItemType.SymbolSheet)
             {
-                imageIndex = 33;
+                imageIndex = (int)ImageIndex.SymbolSheet;
             }
             else if (itemType == ItemType.TagGroupWithSymbol)
             {
-                imageIndex = 39;
+                imageIndex = (int)ImageIndex.SymbolGroup;
             }
             else if (itemType == ItemType.TagGroup)
             {
-                imageIndex = 36;
+                imageIndex = (int)ImageIndex.TagGroup;
             }
             else if ((itemType == ItemType.TagWithDevice) || (itemType == ItemType.TagWithSymbol))
             {
@@ -158,15 +158,15 @@ namespace DalmeVik.Config.Tool
                 {
                     if (tag.TagType == TagType.AnalogTag)
                     {
-                        imageIndex = 42;
+                        imageIndex = (int)ImageIndex.AnalogTag;
                     }
                     else if (tag.TagType == TagType.DigitalTag)
                     {
-                        imageIndex = 45;
+                        imageIndex = (int)ImageIndex.DigitalTag;
                     }
                     else if (tag.TagType == TagType.StringTag)
                     {
-                        imageIndex = 48;
+                        imageIndex = (int)ImageIndex.StringTag;
                     }
                 }
             }
@@ -212,17 +212,17 @@ namespace DalmeVik.Config.Tool
             // verification state.
             if (item.ItemType == ItemType.Root)
             {
-                imageIndex = 9;
+                imageIndex = (int)ImageIndex.OPC;
             }
             else if (item.VerificationResult == ItemVerificationResult.Normal)
             {
                 if ((itemType == ItemType.TagWithDevice) || (itemType == ItemType.TagWithSymbol))
                 {
-                    imageIndex = 52;
+                    imageIndex = (int)ImageIndex.Tag;
                 }
                 else
                 {
-                    imageIndex = 51;
+                    imageIndex = (int)ImageIndex.Branch;
                 }
             }
 
