@@ -124,8 +124,7 @@ namespace DalmeVik.Config.Tool
 
         private static string GetStringResource(string resourceName)
         {
-            Type type = typeof(Program);
-            return ConfigResourceManager.GetString(type, resourceName);
+            return ConfigResourceManager.GetString(typeof(Program), resourceName);
         }
     }
 }

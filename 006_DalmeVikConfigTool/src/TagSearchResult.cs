@@ -266,7 +266,7 @@ namespace DalmeVik.Config.Tool
             }
 
             // The location is always written to column 0, the only ColItem column.
-            int colIndex = 0;
+            int colIndex = (int)ColItem.Location;
 
             // アイテムの場所
             row[colIndex] = newItem.GetLocationString();
