@@ -1,6 +1,6 @@
 /*
  * Stand-in for ProEasy.dll, the API of the device-communication server that
- * 003_DalmeVikConfig/src/ProEasy/ProEasyAPI.cs calls; that server does not exist on these
+ * DalmeVik.Config/ProEasy/ProEasyAPI.cs calls; that server does not exist on these
  * machines. Built into libProEasy.so. It serves an NPX project read from the plain-text file
  * named by the environment variable PROEASY_NPX (see sample.npx for the format), computes the
  * data sizes and device addresses the real API gives, and keeps its own table of error messages.
