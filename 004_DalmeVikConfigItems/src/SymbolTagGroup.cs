@@ -21,8 +21,8 @@ namespace DalmeVik.Config.Items
 			// The comment is trimmed to TagUtility.MaxDescriptionLength. For example, a limit of
 			// 64 with a 100-character comment keeps the first 64 characters.
 			string comment = symbolInfo.Comment ?? "";
-			int np = System.Math.Min( comment.Length, TagUtility.MaxDescriptionLength );
-			this.Description = comment.Substring( 0, np );
+			int length = System.Math.Min( comment.Length, TagUtility.MaxDescriptionLength );
+			this.Description = comment.Substring( 0, length );
 		}
 
 		internal SymbolTagGroup( ItemManager parentItem, DalmeVik.Config.Schemas.TagConfig.tLevel1SymbolTagGroup tTagGroup )

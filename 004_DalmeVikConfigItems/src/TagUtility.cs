@@ -280,9 +280,9 @@ namespace DalmeVik.Config.Items
 
 			// The count is member count plus one because entry 0 is the symbol itself; the loop
 			// starts at 1 to return only members.
-			int num=GetSymbolCount(nodeMachineName, symbolItem.FullSymbolName);
-			if (num>0) {
-				updatedSymbolInformation = ProEasyAPI.GetSymbolInformationEX(nodeMachineName, symbolItem.FullSymbolName,num);
+			int symbolCount=GetSymbolCount(nodeMachineName, symbolItem.FullSymbolName);
+			if (symbolCount>0) {
+				updatedSymbolInformation = ProEasyAPI.GetSymbolInformationEX(nodeMachineName, symbolItem.FullSymbolName,symbolCount);
 			}
 			
 			System.Collections.ArrayList result = new System.Collections.ArrayList();

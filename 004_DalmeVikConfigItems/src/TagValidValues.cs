@@ -55,9 +55,9 @@ namespace DalmeVik.Config.Items
 			{
 				if (validClass == null)
 					continue;
-				ValidClass v = new ValidClass(validClass);
+				ValidClass entry = new ValidClass(validClass);
 				// Two classes with the same name make Add throw, so the cache is never assigned.
-				validClasses.Add(v.Name, v);
+				validClasses.Add(entry.Name, entry);
 			}
 		}
 

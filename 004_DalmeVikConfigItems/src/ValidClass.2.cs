@@ -211,8 +211,8 @@ namespace DalmeVik.Config.Items
 				return;
 			foreach (tRangeHighType highType in highTypes)
 			{
-				ValidRangeHigh low = new ValidRangeHigh(highType);
-				table.Add(low.Name, low);
+				ValidRangeHigh high = new ValidRangeHigh(highType);
+				table.Add(high.Name, high);
 				this.DispOrder.Add(highType.DispOrder, highType.Name);
 			}
 		}
