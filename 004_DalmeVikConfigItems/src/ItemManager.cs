@@ -1183,9 +1183,7 @@ namespace DalmeVik.Config.Items
 
 			ArrayList checkResult = new ArrayList();
 			
-			TagConfigurationError error = null;
-
-			error = this.Verify();
+			TagConfigurationError error = this.Verify();
 
 			// When this item fails its own Verify, its children are not verified and AfterVerify
 			// is skipped.
@@ -1328,8 +1326,8 @@ namespace DalmeVik.Config.Items
 
 		public ItemManager[] FindTag( string pattern )
 		{
-			PatternMatch regexPattern = new PatternMatch( pattern, StringComparison.CurrentCultureIgnoreCase );
-			return FindTag( regexPattern );
+			PatternMatch patternMatch = new PatternMatch( pattern, StringComparison.CurrentCultureIgnoreCase );
+			return FindTag( patternMatch );
 		}
 
 		private ItemManager[] FindTag( PatternMatch pattern )
@@ -1422,7 +1420,7 @@ namespace DalmeVik.Config.Items
 				return -1;
 			}
 
-			// The ordinal, case-sensitive name order matches the SortedDictionary keys, and null
+			// The culture-sensitive, case-sensitive name order matches the SortedDictionary keys, and null
 			// items sort last.
 			return String.Compare( item1.Name, item2.Name , false );
 		}

@@ -35,11 +35,10 @@ namespace DalmeVik.Config.Items
             _ProtocolName = GetProtocolDriverName();
             if (readAllChildren)
             {
-                Machine machine = this;
                 // This reads global and local sheets together. Each sheet is built with no
                 // children of its own.
                 SymbolSheet[] childItems = ReadNpxSymbolSheets(NPX_SymbolSheetTypes.Global | NPX_SymbolSheetTypes.Local);
-                machine.AddRange(childItems);
+                AddRange(childItems);
             }
         }
 

@@ -30,10 +30,9 @@ namespace DalmeVik.Config.Items
             NodeType = (NodeType)nodeInfo.NodeType;
             if (readAllChildren)
             {
-                Node node = this;
                 // With readAllChildren, each device loads its own symbol sheets at construction.
                 Machine[] machines = ReadNpxMachines(nodeInfo.MachineCount, true);
-                node.AddRange(machines);
+                AddRange(machines);
             }
         }
 

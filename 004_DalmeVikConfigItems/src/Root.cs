@@ -5,7 +5,7 @@ namespace DalmeVik.Config.Items
     /// </summary>
     public class Root : ItemManager
     {
-        public Root(TagConfig tagConfig, string name) : base(tagConfig as TagConfig, name) { }
+        public Root(TagConfig tagConfig, string name) : base(tagConfig, name) { }
 
         public override ItemType ItemType
         {

@@ -267,16 +267,14 @@ namespace DalmeVik.Config.Items
 		}
 		
 		private static string GetBaseDirectory() {
-			AppDomain domain = AppDomain.CurrentDomain;
-			return domain.BaseDirectory;
+			return AppDomain.CurrentDomain.BaseDirectory;
 		}
 		
 		public static TagConfig Load(String fileName) {
 			
 			// The file is checked against the schema file under the application base directory, so
 			// the schema has to ship next to the executable.
-			object obj = ConfigSerializer.Deserialize(typeof(TagConfiguration), fileName, GetBaseDirectory() +"\\"+XML_TAGCONGIG_SCHEMA);
-			TagConfiguration unitTags = obj as TagConfiguration;
+			TagConfiguration unitTags = ConfigSerializer.Deserialize(typeof(TagConfiguration), fileName, GetBaseDirectory() +"\\"+XML_TAGCONGIG_SCHEMA) as TagConfiguration;
 
 			// If the result is not a TagConfiguration the cast gives null, and the constructor
 			// then fails on its first member access.
