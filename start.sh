@@ -2,7 +2,7 @@
 # Builds the tool if needed and starts it under mono (inside xvfb-run when there is no display).
 set -e
 cd "$(dirname "$0")"
-exe=006_DalmeVikConfigTool/bin/Release/net48/DalmeVikConfigTool.exe
+exe=DalmeVik.Config.Tool/bin/Release/net48/DalmeVikConfigTool.exe
 if [ ! -f "$exe" ]; then
   dotnet build DalmeVikConfigTool.sln -c Release -nologo -v q
 fi

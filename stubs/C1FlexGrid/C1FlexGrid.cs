@@ -1,8 +1,8 @@
 // Stand-in for C1.Win.C1FlexGrid.dll, the ComponentOne FlexGrid for Windows Forms, which no package
-// registry here serves. A small working grid written from its callers in the tool (006): it holds rows
-// of cells with images and user data, draws them under the fixed (header) rows, selects a row by mouse
-// and keyboard, and edits a cell in a TextBox or ComboBox overlay. It starts with one fixed row and one
-// column and has only the members the code uses.
+// registry here serves. A small working grid written from its callers in the tool
+// (DalmeVik.Config.Tool): it holds rows of cells with images and user data, draws them under the fixed
+// (header) rows, selects a row by mouse and keyboard, and edits a cell in a TextBox or ComboBox
+// overlay. It starts with one fixed row and one column and has only the members the code uses.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 /*
- * Stand-in for VersionInfo.dll, the version dialog DLL that 006_DalmeVikConfigTool/src/AboutDialog.cs
+ * Stand-in for VersionInfo.dll, the version dialog DLL that DalmeVik.Config.Tool/AboutDialog.cs
  * calls (ShowVersionDlg); that DLL does not exist on these machines. Built into libVersionInfo.so.
  * In place of the dialog it prints the install GUID, bitmap path and locale it was given on
  * standard output. The strings come as UTF-16 (CharSet.Unicode) and are printed as UTF-8.

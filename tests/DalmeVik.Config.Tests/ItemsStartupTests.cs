@@ -10,7 +10,7 @@ using Xunit;
 namespace DalmeVik.Config.Tests
 {
 	/// <summary>
-	/// The startup tables, built once by 006 Program.GlobalTableInitialize, and a new
+	/// The startup tables, built once by the tool's Program.GlobalTableInitialize, and a new
 	/// configuration from the stand-in's sample project. Tests that use the Items statics share
 	/// this collection, so they never run at the same time.
 	/// </summary>
